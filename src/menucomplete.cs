@@ -1,0 +1,35 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using SimpleJSON;
+
+public class menucomplete : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void OnEnable()
+    {
+        // Applause starts each time the screen is enabled, so re-showing it replays the clip.
+        SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.aplauds);
+    }
+
+    void OnDisable()
+    {
+        // StartCoroutine from OnDisable may not run because the object is already inactive.
+        StartCoroutine(Close());
+    }
+
+    public IEnumerator Close()
+    {
+        yield return new WaitForSeconds(1f);
+        // A volume of exactly zero is treated as muted and left alone.
+        if (SoundBase.Instance.GetComponent<AudioSource>().volume != 0)
+        {
+            SoundBase.Instance.GetComponent<AudioSource>().volume = 1;
+        }
+    }
+}
