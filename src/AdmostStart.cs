@@ -278,7 +278,7 @@ public class AdmostStart : MonoBehaviour
 
 					break;
 			case 6:
-				AnimationManager animationManager = GameObject.Find("Canvas").transform.Find("MenuComplete").GetComponent<AnimationManager>();
+				RewardManager animationManager = GameObject.Find("Canvas").transform.Find("MenuComplete").GetComponent<RewardManager>();
 				animationManager.rewardedEvent = true;
 				animationManager.StartCoroutine(animationManager.ShootStar());
 				break;

@@ -4,7 +4,7 @@ using Lean;
 
 /// <summary>
 /// Popup that shows one boost's description, icons and three price tiers, and passes purchases on
-/// to AnimationManager.
+/// to RewardManager.
 /// </summary>
 public class BoostShop : MonoBehaviour
 {
@@ -222,7 +222,7 @@ public class BoostShop : MonoBehaviour
             pricesboost = 40;
         }
         // Any other button name reuses the count and price from the previous call.
-        GetComponent<AnimationManager>().BuyBoost(boostType, pricesboost, count);
+        GetComponent<RewardManager>().BuyBoost(boostType, pricesboost, count);
     }
     #endregion
 }

@@ -19,6 +19,7 @@ public class RewardManager: MonoBehaviour
     private string progression01;
     private string progression02;
     public bool PlayOnEnable = true;
+    public bool rewardedEvent;
 
     private bool inapp_close;
     private Animation star;
@@ -88,6 +89,23 @@ public class RewardManager: MonoBehaviour
     void OnEnable()
     {
         if (PlayOnEnable && SoundBase.Instance != null) SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.swish[0]);
+        if (gameObject.name == "MenuComplete")
+        {
+            StartCoroutine(MenuComplete());
+            StartCoroutine(MenuCompleteScoring());
+        }
+    }
+
+    /// <summary>
+    /// The level-complete video reward: one more star as a gem, counted on the GemsEnd label.
+    /// </summary>
+    public IEnumerator ShootStar()
+    {
+        InitScriptName.InitScript.Instance.AddGems(1);
+        Text Starscores = GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("GemsEnd").GetComponent<Text>();
+        SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.hit);
+        Starscores.text = InitScriptName.InitScript.Gems.ToString();
+        yield return new WaitForSeconds(0.6f);
     }
 	
 	

@@ -1,0 +1,84 @@
+using System.Collections;
+using InitScriptName;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The chest's claim screen and gift preview. reward1 and reward2 are the slots of the two gifts;
+/// a slot shows "N hrs" of unlimited lives (its text under "etiket") or "+N" of the booster it is
+/// named after. Claim grants what the two shown slots say; DoubleClaim, after a video, twice.
+/// </summary>
+public class ChestGift : MonoBehaviour
+{
+    public GameObject[] reward1;
+    public GameObject[] reward2;
+    public GameObject[] buttons;
+    public GameObject[] icons;
+    private int chest;
+    private int first;
+    private int second;
+
+    public void OpenChestGift(int chest, int reward1, int reward2, int buttons, int icons)
+    {
+        this.chest = chest;
+        first = reward1;
+        second = reward2;
+        for (int i = 0; i < this.reward1.Length; i++)
+        {
+            this.reward1[i].SetActive(i == reward1);
+        }
+        for (int i = 0; i < this.reward2.Length; i++)
+        {
+            this.reward2[i].SetActive(i == reward2);
+        }
+        foreach (GameObject button in this.buttons)
+        {
+            button.SetActive(buttons == 1);
+        }
+        foreach (GameObject icon in this.icons)
+        {
+            icon.SetActive(icons == 1);
+        }
+    }
+
+    public void Claim()
+    {
+        Grant(1);
+        gameObject.SetActive(false);
+    }
+
+    public IEnumerator DoubleClaim()
+    {
+        Grant(2);
+        yield return new WaitForSeconds(0.5f);
+        gameObject.SetActive(false);
+    }
+
+    private void Grant(int times)
+    {
+        GrantSlot(reward1[first], times);
+        GrantSlot(reward2[second], times);
+        PlayerPrefs.SetInt("ChestClaimed" + chest, 1);
+        PlayerPrefs.Save();
+    }
+
+    private void GrantSlot(GameObject slot, int times)
+    {
+        Transform label = slot.transform.Find("etiket") != null ? slot.transform.Find("etiket").Find("Text") : slot.transform.Find("Text");
+        string text = label.GetComponent<Text>().text;
+        int count = int.Parse(text.Replace("+", string.Empty).Split(' ')[0]) * times;
+        if (text.StartsWith("+"))
+        {
+            PlayerPrefs.SetInt(slot.name, PlayerPrefs.GetInt(slot.name) + count);
+        }
+        else if (InitScript.Instance.LifesUnlimited == 0)
+        {
+            InitScript.Instance.LifesUnlimitedOpen(count);
+            InitScript.Instance.LifesObjectChange();
+        }
+        else
+        {
+            InitScript.Instance.LifesUnlimitedAdd(count);
+        }
+    }
+}

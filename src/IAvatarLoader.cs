@@ -1,0 +1,7 @@
+/// <summary>
+/// Shows the player's profile picture once it has been loaded.
+/// </summary>
+public interface IAvatarLoader
+{
+    void ShowPicture();
+}

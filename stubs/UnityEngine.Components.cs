@@ -1,0 +1,161 @@
+// Stand-in for the Unity engine (UnityEngine, UnityEngine.Events, UnityEngine.EventSystems): the
+// built-in components the game's scripts read and write (audio, animation, renderers, camera,
+// 2D colliders) and UnityEvent. They hold their state and record what they were told to play;
+// nothing is drawn or heard. Only what the game's scripts call is here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public float volume = 1f;
+        public bool mute;
+        public bool loop;
+        public AudioClip clip;
+        /// <summary>Every clip played, in order.</summary>
+        public readonly List<AudioClip> played = new List<AudioClip>();
+        public bool isPlaying { get; private set; }
+        public void PlayOneShot(AudioClip clip) { played.Add(clip); }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
+        public void Play() { isPlaying = true; played.Add(clip); }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+    }
+
+    public class Animator : Behaviour
+    {
+        public float speed = 1f;
+        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public void SetTrigger(string name) { parameters[name] = true; }
+        public void SetBool(string name, bool value) { parameters[name] = value; }
+        public void SetFloat(string name, float value) { parameters[name] = value; }
+        public void SetInteger(string name, int value) { parameters[name] = value; }
+        public void Play(string stateName) { parameters["state"] = stateName; }
+    }
+
+    public class Animation : Behaviour
+    {
+        public string playing;
+        public bool isPlaying { get { return playing != null; } }
+        public bool Play(string animation) { playing = animation; return true; }
+        public bool Play() { playing = ""; return true; }
+        public void Stop() { playing = null; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public string sortingLayerName = "Default";
+        public int sortingOrder;
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public bool flipX;
+    }
+
+    public class LineRenderer : Renderer
+    {
+        public readonly Vector3[] positions = new Vector3[2];
+        public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+    }
+
+    public class TextMesh : Component
+    {
+        public string text;
+    }
+
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5f;
+
+        /// <summary>The camera tagged "MainCamera".</summary>
+        public static Camera main
+        {
+            get { var go = GameObject.FindWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); }
+        }
+
+        /// <summary>Screen pixels to world units: the screen's centre is the camera's position, its height 2 * orthographicSize.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float unit = 2f * orthographicSize / Screen.height;
+            var c = transform.position;
+            return new Vector3(c.x + (position.x - Screen.width / 2f) * unit, c.y + (position.y - Screen.height / 2f) * unit, position.z);
+        }
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+        public float radius = 0.5f;
+    }
+
+    public class BoxCollider2D : Collider2D { }
+
+    public class CircleCollider2D : Collider2D { }
+
+    public class Collision2D
+    {
+        public GameObject gameObject;
+        public Collider2D collider;
+    }
+
+    public struct LayerMask
+    {
+        public int value;
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
+        public static int GetMask(params string[] layerNames) { return ~0; }
+        public static int NameToLayer(string layerName) { return 0; }
+    }
+
+    public static class Physics2D
+    {
+        /// <summary>The enabled colliders of active objects in the mask whose circle meets the given one.</summary>
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
+        {
+            return Engine.AllActive()
+                .Where(g => ((1 << g.layer) & layerMask) != 0)
+                .SelectMany(g => g.GetComponents<Collider2D>())
+                .Where(c => c.enabled && Vector2.Distance(c.transform.position, point) <= radius + c.radius)
+                .ToArray();
+        }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke() { foreach (var l in listeners.ToList()) l(); }
+    }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke(T0 arg0) { foreach (var l in listeners.ToList()) l(arg0); }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : Behaviour
+    {
+        public static EventSystem current;
+        public bool IsPointerOverGameObject() { return false; }
+    }
+}
