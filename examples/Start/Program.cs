@@ -35,8 +35,12 @@ public static class MapScene
 
     public static GameObject Child(GameObject parent, string name, params Type[] components)
     {
-        var child = new GameObject(name, components);
+        var child = new GameObject(name);
         child.transform.SetParent(parent.transform, false);
+        foreach (var component in components)
+        {
+            child.AddComponent(component);
+        }
         return child;
     }
 }
