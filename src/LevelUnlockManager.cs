@@ -4,13 +4,15 @@ using UnityEngine;
 
 /// <summary>
 /// Levels open in stages: stage i opens level[i] levels in total from dates[i] on
-/// (yyyy-MM-dd). The final-levels popup shows once the last stage's date is reached.
+/// (yyyy-MM-dd). isDateReached tells whether finalLevelsDate (yyyy-MM-dd), when the final levels
+/// come, has been reached; the final-levels popup then shows.
 /// </summary>
 public class LevelUnlockManager : MonoBehaviour
 {
     public static LevelUnlockManager instance;
     public int[] level;
     public string[] dates;
+    public string finalLevelsDate;
     public GameObject finalLevelsPopup;
 
     void Awake()
@@ -41,8 +43,8 @@ public class LevelUnlockManager : MonoBehaviour
 
     public bool isDateReached()
     {
-        return findStage() == level.Length - 1 &&
-               DateTime.Now >= DateTime.ParseExact(dates[dates.Length - 1], "yyyy-MM-dd", CultureInfo.InvariantCulture);
+        return !string.IsNullOrEmpty(finalLevelsDate) &&
+               DateTime.Now >= DateTime.ParseExact(finalLevelsDate, "yyyy-MM-dd", CultureInfo.InvariantCulture);
     }
 
     public void activatePopup()

@@ -88,6 +88,7 @@ namespace UnityEngine
             this.name = name;
             transform = new RectTransform();
             transform.gameObject = this;
+            transform.name = name;
             components.Add(transform);
             Engine.objects.Add(this);
         }
