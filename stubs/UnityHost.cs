@@ -13,9 +13,10 @@ namespace UnityEngine
         static readonly List<KeyCode> pendingKeys = new List<KeyCode>();
         static readonly List<int> pendingMouse = new List<int>();
 
-        /// <summary>Drops every object, timer and asset, and points PlayerPrefs at prefsFolder (empty when new).</summary>
+        /// <summary>Unloads every object (OnDisable, OnDestroy), drops timers and assets, and points PlayerPrefs at prefsFolder (empty when new).</summary>
         public static void Reset(string prefsFolder)
         {
+            foreach (var root in Engine.Roots()) Engine.DestroyNow(root);
             Engine.objects.Clear();
             Engine.coroutines.Clear();
             Engine.invokes.Clear();

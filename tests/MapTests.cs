@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using InitScriptName;
 using Lean;
 using UnityEngine;
@@ -34,7 +33,6 @@ public class MapTests
     static void Fresh(string scene)
     {
         TestHost.Reset(null, scene);
-        typeof(LevelsMap).GetField("LevelSelected", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         LevelUnlockManager.instance = null;
     }
 
