@@ -105,6 +105,7 @@ public class RewardManager: MonoBehaviour
         Text Starscores = GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("GemsEnd").GetComponent<Text>();
         SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.hit);
         Starscores.text = InitScriptName.InitScript.Gems.ToString();
+        GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("Image").gameObject.GetComponent<Animation>().Play("star_animation");
         yield return new WaitForSeconds(0.6f);
     }
 	
