@@ -64,6 +64,10 @@ public partial class AccountManager : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// Logged in at start: logs in to the game server, then loads the friends' requests so the
+    /// message count is known before any dialog opens.
+    /// </summary>
     void Start()
     {
         if (FB.IsLoggedIn)
@@ -88,9 +92,9 @@ public partial class AccountManager : MonoBehaviour
         return "Level.00" + level + ".StarsCount";
     }
 
-    public void Login(Action loginSuccess = null, Action loginFailure = null)
+    private void Login()
     {
-        CurrentLoginAttempt = new LoginAttempt(loginSuccess, loginFailure);
+        CurrentLoginAttempt = new LoginAttempt(() => LoadAndParseRequests(delegate { }), null);
         CurrentLoginAttempt.BeginLogin();
     }
 

@@ -132,18 +132,23 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public class UnityEvent
+    /// <summary>Instantiate gives each copy its own event, holding the listeners the original had then.</summary>
+    internal interface IEventCopy { object Copy(); }
+
+    public class UnityEvent : IEventCopy
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
+        List<UnityAction> listeners = new List<UnityAction>();
+        object IEventCopy.Copy() { var c = (UnityEvent)MemberwiseClone(); c.listeners = listeners.ToList(); return c; }
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (var l in listeners.ToList()) l(); }
     }
 
-    public class UnityEvent<T0>
+    public class UnityEvent<T0> : IEventCopy
     {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        object IEventCopy.Copy() { var c = (UnityEvent<T0>)MemberwiseClone(); c.listeners = listeners.ToList(); return c; }
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }

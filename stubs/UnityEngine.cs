@@ -617,6 +617,7 @@ namespace UnityEngine
                 {
                     var v = f.GetValue(comp);
                     if (v is Object ov && map.TryGetValue(ov, out var mapped)) f.SetValue(comp, mapped);
+                    else if (v is Events.IEventCopy ev) f.SetValue(comp, ev.Copy());
                     else if (v is Object[] arr && arr.Length > 0)
                     {
                         var copy = (Object[])arr.Clone();
