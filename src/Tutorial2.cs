@@ -47,7 +47,7 @@ public class Tutorial2 : MonoBehaviour
                 }
                 else
                 {
-                    GamePlay.Instance.GameStatus = GameState.PlayingTutorial;
+                    GamePlay.Instance.GameStatus = GameState.Playing;
                     gameObject.SetActive(false);
                 }
                 break;

@@ -459,6 +459,7 @@ public class LevelTests
     [Theory]
     [InlineData("English", false, GameState.Playing)]
     [InlineData("German", false, GameState.Playing)]
+    [InlineData("Turkish", false, GameState.Playing)]
     [InlineData(null, true, GameState.Pause)]     // a language not listed does nothing
     public void SecondHintPopupHidesItselfOnOtherLevels(string language, bool open, GameState state)
     {
