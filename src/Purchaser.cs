@@ -47,15 +47,4 @@ public class Purchaser : MonoBehaviour, IStoreListener
     {
         Debug.Log("OnInitializeFailed InitializationFailureReason:" + error);
     }
-
-    public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
-    {
-        Debug.Log("ProcessPurchase: " + args.purchasedProduct.definition.id);
-        return PurchaseProcessingResult.Complete;
-    }
-
-    public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
-    {
-        Debug.Log("OnPurchaseFailed: " + product.definition.id + ", " + failureReason);
-    }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI (UnityEngine.UI): Text, Image, RawImage, Button, Toggle, Slider and
 // InputField. They hold their values; Toggle, Slider and InputField raise onValueChanged when
-// their value changes, and a Button's onClick runs its listeners when the host presses it.
+// their value changes; a press of a Button is its onClick.Invoke(), which runs the listeners the
+// scene wired to it.
 // Only what the game's scripts call is here.
 using UnityEngine.Events;
 

@@ -35,6 +35,7 @@ namespace UnityEngine
             SceneManager.active = "";
             SceneManager.Loaded.Clear();
             Application.quitRequested = false;
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Application.openedUrls.Clear();
             lock (Debug.Messages) Debug.Messages.Clear();
             PlayerPrefs.Folder = prefsFolder;
