@@ -17,7 +17,8 @@ namespace UnityEngine
 
     public class Object
     {
-        public string name;
+        private string objectName;
+        public virtual string name { get { return objectName; } set { objectName = value; } }
         internal bool destroyed;
         internal bool dontDestroy;
 
@@ -88,7 +89,6 @@ namespace UnityEngine
             this.name = name;
             transform = new RectTransform();
             transform.gameObject = this;
-            transform.name = name;
             components.Add(transform);
             Engine.objects.Add(this);
         }
@@ -174,7 +174,6 @@ namespace UnityEngine
             }
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             if (activeInHierarchy) Engine.Wake(c, true);
             return c;
@@ -211,6 +210,8 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return owner.transform; } }
+        /// <summary>A component's name is its object's name.</summary>
+        public override string name { get { return owner.name; } set { owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
