@@ -129,14 +129,9 @@ namespace PlayFab
 
         private static void GetUserDataNow(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            if (PlayFabHost.ConsumeFailure(errorCallback))
-            {
-                return;
-            }
-            PlayFabHost.Account account = PlayFabHost.LoggedInAccount();
+            PlayFabHost.Account account = Answerable(errorCallback);
             if (account == null)
             {
-                Fail(errorCallback, "Not logged in");
                 return;
             }
 
@@ -171,16 +166,10 @@ namespace PlayFab
             }
             PlayFabHost.UpdateUserDataCalls.Add(call);
 
-            if (PlayFabHost.ConsumeFailure(errorCallback))
-            {
-                call.Failed = true;
-                return;
-            }
-            PlayFabHost.Account account = PlayFabHost.LoggedInAccount();
+            PlayFabHost.Account account = Answerable(errorCallback);
             if (account == null)
             {
                 call.Failed = true;
-                Fail(errorCallback, "Not logged in");
                 return;
             }
 
@@ -201,14 +190,9 @@ namespace PlayFab
 
         private static void GetFriendsListNow(GetFriendsListRequest request, Action<GetFriendsListResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            if (PlayFabHost.ConsumeFailure(errorCallback))
-            {
-                return;
-            }
-            PlayFabHost.Account account = PlayFabHost.LoggedInAccount();
+            PlayFabHost.Account account = Answerable(errorCallback);
             if (account == null)
             {
-                Fail(errorCallback, "Not logged in");
                 return;
             }
 
@@ -230,6 +214,21 @@ namespace PlayFab
             {
                 resultCallback(new GetFriendsListResult { Friends = friends });
             }
+        }
+
+        /// <summary>The logged-in account, or null after answering a forced failure or "Not logged in".</summary>
+        private static PlayFabHost.Account Answerable(Action<PlayFabError> errorCallback)
+        {
+            if (PlayFabHost.ConsumeFailure(errorCallback))
+            {
+                return null;
+            }
+            PlayFabHost.Account account = PlayFabHost.LoggedInAccount();
+            if (account == null)
+            {
+                Fail(errorCallback, "Not logged in");
+            }
+            return account;
         }
 
         private static void Fail(Action<PlayFabError> errorCallback, string message)
