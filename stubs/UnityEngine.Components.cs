@@ -11,37 +11,19 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1f;
-        public bool mute;
-        public bool loop;
-        public AudioClip clip;
         /// <summary>Every clip played, in order.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
-        public bool isPlaying { get; private set; }
         public void PlayOneShot(AudioClip clip) { played.Add(clip); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
-        public void Play() { isPlaying = true; played.Add(clip); }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     public class Animator : Behaviour
     {
-        public float speed = 1f;
-        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void Play(string stateName) { parameters["state"] = stateName; }
     }
 
     public class Animation : Behaviour
     {
         public string playing;
-        public bool isPlaying { get { return playing != null; } }
         public bool Play(string animation) { playing = animation; return true; }
-        public bool Play() { playing = ""; return true; }
-        public void Stop() { playing = null; }
     }
 
     public class Renderer : Component
@@ -109,7 +91,6 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-        public static int GetMask(params string[] layerNames) { return ~0; }
         public static int NameToLayer(string layerName) { return 0; }
     }
 
@@ -158,9 +139,8 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
+    /// <summary>Only imported by the scripts.</summary>
     public class EventSystem : Behaviour
     {
-        public static EventSystem current;
-        public bool IsPointerOverGameObject() { return false; }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         private string objectName;
         public virtual string name { get { return objectName; } set { objectName = value; } }
         internal bool destroyed;
-        internal bool dontDestroy;
 
         public static bool operator ==(Object x, Object y)
         {
@@ -35,7 +34,6 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-        public int GetInstanceID() { return base.GetHashCode(); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent); }
@@ -61,17 +59,6 @@ namespace UnityEngine
         }
 
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target) { target.dontDestroy = true; }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var go in Engine.AllActive())
-            {
-                var c = go.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return null;
-        }
     }
 
     public sealed class GameObject : Object
@@ -179,8 +166,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) { foreach (var c in components.ToList()) Engine.Call(c, methodName); }
-
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))
@@ -222,7 +207,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
@@ -246,14 +230,6 @@ namespace UnityEngine
     }
 
     public class YieldInstruction { }
-
-    public class CustomYieldInstruction : IEnumerator
-    {
-        public virtual bool keepWaiting { get { return false; } }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
 
     public sealed class WaitForSeconds : YieldInstruction
     {
@@ -290,39 +266,11 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = Engine.FindMethod(GetType(), methodName, 0);
-            return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in Engine.coroutines)
-                if (co.owner == this && co.stack.Contains(routine)) co.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var co in Engine.coroutines)
-                if (co.owner == this) co.done = true;
-        }
-
         public void Invoke(string methodName, float time)
         {
-            Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, time = Time.time + time, repeat = -1 });
+            Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, time = Time.time + time });
         }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, time = Time.time + time, repeat = repeatRate });
-        }
-
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == this && i.method == methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -334,7 +282,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float time;
-            public float repeat;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -484,8 +431,7 @@ namespace UnityEngine
                 if (y is WaitForSeconds w) co.resumeTime = Time.time + w.seconds;
                 else if (y is WaitForEndOfFrame) { co.endOfFrame = true; co.resumeFrame = Time.frameCount; }
                 else if (y is Coroutine other) co.waitFor = other;
-                else if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
-                else if (y is CustomYieldInstruction custom) co.stack.Push(custom);
+                else if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 return;
             }
         }
@@ -509,10 +455,8 @@ namespace UnityEngine
             foreach (var inv in invokes.ToList())
             {
                 if (inv.time > Time.time || !invokes.Contains(inv)) continue;
-                if (inv.target == null) { invokes.Remove(inv); continue; }
-                if (inv.repeat >= 0) inv.time += Math.Max(inv.repeat, 0.0001f);
-                else invokes.Remove(inv);
-                Call(inv.target, inv.method);
+                invokes.Remove(inv);
+                if (inv.target != null) Call(inv.target, inv.method);
             }
         }
 

@@ -69,12 +69,12 @@ namespace UnityEngine
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.mouseUp.Clear();
-            foreach (var b in Input.mouseDown) { Input.mouseUp.Add(b); Input.mouseHeld.Remove(b); }
+            foreach (var b in Input.mouseDown) Input.mouseUp.Add(b);
             Input.mouseDown.Clear();
             Input.down.Clear();
             foreach (var k in pendingKeys) Input.down.Add(k);
             pendingKeys.Clear();
-            foreach (var b in pendingMouse) { Input.mouseDown.Add(b); Input.mouseHeld.Add(b); }
+            foreach (var b in pendingMouse) Input.mouseDown.Add(b);
             pendingMouse.Clear();
 
             Engine.RunDeferred();

@@ -334,7 +334,7 @@ public class AdsTests
         menu.SetActive(true);
         UnityHost.Advance(3f);
         Assert.Equal("7", gems.text);
-        star.Stop();
+        star.playing = null;
 
         tuto.RewardedObjectControl();
         tuto.RewardedShow();
