@@ -37,7 +37,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class LineRenderer : Renderer
@@ -121,8 +120,6 @@ namespace UnityEngine.Events
         List<UnityAction> listeners = new List<UnityAction>();
         object IEventCopy.Copy() { var c = (UnityEvent)MemberwiseClone(); c.listeners = listeners.ToList(); return c; }
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (var l in listeners.ToList()) l(); }
     }
 
@@ -131,8 +128,6 @@ namespace UnityEngine.Events
         List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         object IEventCopy.Copy() { var c = (UnityEvent<T0>)MemberwiseClone(); c.listeners = listeners.ToList(); return c; }
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (var l in listeners.ToList()) l(arg0); }
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -18,7 +17,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic

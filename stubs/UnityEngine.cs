@@ -102,8 +102,6 @@ namespace UnityEngine
             if (before != after) Engine.ActivationChanged(this, after);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T GetComponent<T>()
         {
             foreach (var c in components)
@@ -198,7 +196,6 @@ namespace UnityEngine
         /// <summary>A component's name is its object's name.</summary>
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
