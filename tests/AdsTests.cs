@@ -40,19 +40,7 @@ public class AdsTests
     /// <summary>The object at "A/B/.." under parent, made where missing.</summary>
     static GameObject Node(GameObject parent, string path, params Type[] components)
     {
-        var t = parent.transform;
-        foreach (var part in path.Split('/'))
-        {
-            var child = t.Find(part);
-            if (child == null)
-            {
-                child = new GameObject(part).transform;
-                child.SetParent(t, false);
-            }
-            t = child;
-        }
-        foreach (var c in components) t.gameObject.AddComponent(c);
-        return t.gameObject;
+        return TestHost.Make(parent, path, components);
     }
 
     /// <summary>What the game's screens do: ask for the video, then write the reward id. The SDK answers on the next frame.</summary>

@@ -38,15 +38,7 @@ public class MapTests
 
     static GameObject At(GameObject root, string path, params Type[] components)
     {
-        var go = root;
-        foreach (var part in path.Split('/'))
-        {
-            var t = go.transform.Find(part);
-            if (t == null) (t = new GameObject(part).transform).SetParent(go.transform, false);
-            go = t.gameObject;
-        }
-        foreach (var c in components) go.AddComponent(c);
-        return go;
+        return TestHost.Make(root, path, components);
     }
 
     static T Add<T>(GameObject root, string path) where T : Component { return (T)At(root, path, typeof(T)).GetComponent(typeof(T)); }

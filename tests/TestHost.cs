@@ -50,7 +50,14 @@ public static class TestHost
         {
             go = roots[parts[0]] = new GameObject(parts[0]);
         }
-        foreach (var part in parts.Skip(1))
+        return Make(go, string.Join("/", parts.Skip(1)), components);
+    }
+
+    /// <summary>The object at "Child/..." under parent (made where missing); components are added to the last one.</summary>
+    public static GameObject Make(GameObject parent, string path, params Type[] components)
+    {
+        var go = parent;
+        foreach (var part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
         {
             var child = go.transform.Find(part);
             if (child == null)
