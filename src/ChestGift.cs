@@ -64,7 +64,8 @@ public class ChestGift : MonoBehaviour
 
     private void GrantSlot(GameObject slot, int times)
     {
-        Transform label = slot.transform.Find("etiket") != null ? slot.transform.Find("etiket").Find("Text") : slot.transform.Find("Text");
+        Transform etiket = slot.transform.Find("etiket");
+        Transform label = (etiket != null ? etiket : slot.transform).Find("Text");
         string text = label.GetComponent<Text>().text;
         int count = int.Parse(text.Replace("+", string.Empty).Split(' ')[0]) * times;
         if (text.StartsWith("+"))
