@@ -26,4 +26,13 @@ public class GamePlay : MonoBehaviour
     {
         Instance = this;
     }
+
+    void Update()
+    {
+        // A closed popup or the +5 moves animation left the game waiting: play resumes.
+        if (GameStatus == GameState.WaitAfterClose || GameStatus == GameState.WaitAfterClose2)
+        {
+            GameStatus = GameState.Playing;
+        }
+    }
 }

@@ -1,3 +1,4 @@
+using InitScriptName;
 using UnityEngine;
 
 /// <summary>
@@ -19,5 +20,11 @@ public class mainscript : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    void Start()
+    {
+        // The level starts with the booster counts stored by earlier purchases.
+        InitScript.Instance.ReloadBoosts();
     }
 }

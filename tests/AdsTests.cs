@@ -75,6 +75,7 @@ public class AdsTests
     RewardedBoost BuildBoard()
     {
         new GameObject("GamePlay", typeof(GamePlay));
+        TestHost.GameInitScript(canvas);
         new GameObject("mainscript", typeof(mainscript));
         Node(canvas, "PreTutorial/Dynamite/RewardVideo");
         var holder = Node(new GameObject("-Meshes"), "Balls", typeof(RewardedBoost));
@@ -306,6 +307,7 @@ public class AdsTests
     public void LevelCompleteVideoAddsTheStarAsAGemOnTheGemsLabel()
     {
         StartScene("game");
+        TestHost.GameInitScript(canvas);
         new GameObject("mainscript", typeof(mainscript)).GetComponent<mainscript>().stars = 2;
         var menu = Node(canvas, "MenuComplete");
         menu.SetActive(false);

@@ -18,7 +18,7 @@ public class LevelTests
 {
     static readonly string[] Panels = { "OutOfMoves", "GemsShop", "MenuComplete", "MenuGameOver", "MenuPreGameOver", "Tutorial", "PreTutorial", "MenuSettings", "Quit", "MenuGameoverSelectBooster" };
 
-    /// <summary>The game scene's shared objects: SoundBase, GamePlay, mainscript with its catapult, DrawLine, the main camera and the closed panels.</summary>
+    /// <summary>The game scene's shared objects: SoundBase, GamePlay, mainscript with its catapult, DrawLine, the main camera, the closed panels and InitScript.</summary>
     static void Game(int level = 1)
     {
         TestHost.Reset(scene: "game");
@@ -40,6 +40,7 @@ public class LevelTests
         new GameObject("DrawLine", typeof(DrawLine));
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
         TestHost.Closed(Panels.Select(p => "Canvas/" + p).ToArray());
+        TestHost.GameInitScript(TestHost.Make("Canvas"));
     }
 
     static AudioSource Sound => SoundBase.Instance.GetComponent<AudioSource>();

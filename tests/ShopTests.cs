@@ -136,13 +136,15 @@ public class ShopTests
         GamePlay.Instance.GameStatus = GameState.Playing;
     }
 
-    /// <summary>Stored booster counts, loaded into InitScript as the level start does.</summary>
-    static void Stock(int five, int color, int fire)
+    /// <summary>Booster counts stored by earlier purchases, before the scene starts.</summary>
+    static Action Stock(int five, int color, int fire)
     {
-        PlayerPrefs.SetInt("FiveBallsBoost", five);
-        PlayerPrefs.SetInt("ColorBallBoost", color);
-        PlayerPrefs.SetInt("FireBallBoost", fire);
-        InitScript.Instance.ReloadBoosts();
+        return () =>
+        {
+            PlayerPrefs.SetInt("FiveBallsBoost", five);
+            PlayerPrefs.SetInt("ColorBallBoost", color);
+            PlayerPrefs.SetInt("FireBallBoost", fire);
+        };
     }
 
     static void Press(BoostType type)
@@ -512,8 +514,7 @@ public class ShopTests
     [Fact]
     public void TheFiveBallsBoosterAddsFiveMovesZeroesItsCountAndHidesItsButton()
     {
-        Scene("game");
-        Stock(2, 0, 0);
+        Scene("game", "red", Stock(2, 0, 0));
         LevelData.LimitAmount = 20;
 
         Press(BoostType.FiveBallsBoost);
@@ -531,8 +532,7 @@ public class ShopTests
     [InlineData(BoostType.FireBallBoost, "Fireball(Clone)", "ColorBallBoost")]
     public void ASecondPressCancelsTheBoosterRefundsItAndRestoresTheSavedColour(BoostType type, string effect, string otherButton)
     {
-        Scene("game", "green");
-        Stock(1, 2, 2);
+        Scene("game", "green", Stock(1, 2, 2));
         var otherIcon = TestHost.Get<Image>("Canvas/" + otherButton + "/image");
 
         Press(type);
@@ -561,8 +561,7 @@ public class ShopTests
     [InlineData(BoostType.FireBallBoost, BoostType.ColorBallBoost, "Fireball(Clone)")]
     public void TheOtherBoostersPressDoesNotCancelAnActiveBooster(BoostType used, BoostType other, string effect)
     {
-        Scene("game", "blue");
-        Stock(0, 2, 2);
+        Scene("game", "blue", Stock(0, 2, 2));
         Press(used);
 
         Press(other);
@@ -581,8 +580,7 @@ public class ShopTests
     [InlineData(BoostType.FireBallBoost)]
     public void OutsidePlayABoosterPressSpendsNothing(BoostType type)
     {
-        Scene("game", "yellow");
-        Stock(1, 1, 1);
+        Scene("game", "yellow", Stock(1, 1, 1));
         LevelData.LimitAmount = 10;
         GamePlay.Instance.GameStatus = GameState.Pause;
 
@@ -598,8 +596,7 @@ public class ShopTests
     [Fact]
     public void AnEmptyStockOpensTheBoostShopAndABoosterBoughtThereIsUsedAtOnce()
     {
-        Scene("game", "blue");
-        Stock(0, 0, 0);
+        Scene("game", "blue", Stock(0, 0, 0));
         InitScript.Instance.SetGems(100);
         var shop = TestHost.Get<BoostShop>("Canvas/BoostShop");
 
@@ -619,15 +616,31 @@ public class ShopTests
         Assert.NotNull(Ball.transform.Find("Rainbow(Clone)"));
         Assert.True(InitScript.Instance.BoostActivated);
         Assert.False(shop.gameObject.activeSelf);
-        Assert.Equal(GameState.WaitAfterClose2, GamePlay.Instance.GameStatus);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void PlayResumesAfterTheBoostShopClosesSoTheNextPressUsesABooster()
+    {
+        Scene("game", "blue", Stock(0, 0, 1));
+        var shop = TestHost.Make("Canvas/BoostShop");
+        Press(BoostType.ColorBallBoost);
+        Assert.True(shop.activeSelf);
+
+        shop.GetComponent<RewardManager>().CloseMenu();
+        UnityHost.Frame();
+        Press(BoostType.FireBallBoost);
+
+        Assert.False(shop.activeSelf);
+        Assert.NotNull(Ball.transform.Find("Fireball(Clone)"));
+        Assert.Equal(0, InitScript.Instance.FireBallBoost);
         Assert.Empty(UnityHost.Exceptions);
     }
 
     [Fact]
     public void WithAPlainBallLoadedAnEmptyStockOpensNoShop()
     {
-        Scene("game", "Ball");
-        Stock(0, 0, 0);
+        Scene("game", "Ball", Stock(0, 0, 0));
 
         Press(BoostType.FireBallBoost);
 

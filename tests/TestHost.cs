@@ -77,6 +77,16 @@ public static class TestHost
         foreach (var p in paths) Make(p).SetActive(false);
     }
 
+    /// <summary>The game scene's InitScript with what it looks up there when the level start reloads the boosters: the account, the booster buttons' badges and the closed game-over booster panel.</summary>
+    public static void GameInitScript(GameObject canvas)
+    {
+        foreach (var button in new[] { "ColorBallBoost", "FireBallBoost" })
+        foreach (var part in new[] { "Count", "Image" }) Make(canvas, button + "/" + part);
+        Make(canvas, "MenuGameoverSelectBooster").SetActive(false);
+        if (AccountManager.Instance == null) new GameObject("AccountManager", typeof(AccountManager));
+        if (InitScriptName.InitScript.Instance == null) new GameObject("InitScript", typeof(InitScriptName.InitScript));
+    }
+
     public static T Get<T>(string path) { return Make(path).GetComponent<T>(); }
 
     public static UnityEngine.UI.Text Text(string path)
