@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Text.RegularExpressions;
 using InitScriptName;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,6 +55,19 @@ public class ChestGift : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    /// <summary>
+    /// The claim screen's video button: a ready video plays, and AdmostStart runs DoubleClaim for
+    /// reward id 7 after it.
+    /// </summary>
+    public void RewardedShow()
+    {
+        if (AMR.AMRSDK.isRewardedVideoReady())
+        {
+            AMR.AMRSDK.showRewardedVideo();
+            PlayerPrefs.SetInt("RewardedVideoAwards", 7);
+        }
+    }
+
     private void Grant(int times)
     {
         GrantSlot(reward1[first], times);
@@ -67,7 +81,8 @@ public class ChestGift : MonoBehaviour
         Transform etiket = slot.transform.Find("etiket");
         Transform label = (etiket != null ? etiket : slot.transform).Find("Text");
         string text = label.GetComponent<Text>().text;
-        int count = int.Parse(text.Replace("+", string.Empty).Split(' ')[0]) * times;
+        // The label's leading number, after an optional "+", whatever words the language puts after it.
+        int count = int.Parse(Regex.Match(text, "^\\+?([0-9]+)").Groups[1].Value) * times;
         if (text.StartsWith("+"))
         {
             PlayerPrefs.SetInt(slot.name, PlayerPrefs.GetInt(slot.name) + count);

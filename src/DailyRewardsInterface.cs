@@ -33,4 +33,18 @@ public class DailyRewardsInterface : MonoBehaviour
         }
         PlayerPrefs.Save();
     }
+
+    /// <summary>
+    /// The video button (ReturnAdsButton): a ready video opens the popup's Loading overlay and
+    /// plays; AdmostStart spins the wheel for reward id 4 after it.
+    /// </summary>
+    public void RewardedShow()
+    {
+        if (AMR.AMRSDK.isRewardedVideoReady())
+        {
+            transform.Find("Loading").gameObject.SetActive(true);
+            AMR.AMRSDK.showRewardedVideo();
+            PlayerPrefs.SetInt("RewardedVideoAwards", 4);
+        }
+    }
 }

@@ -58,7 +58,7 @@ public class AdsTests
 
     static int Param(FacebookAppEvent e, string key) { return (int)e.Parameters[key]; }
 
-    /// <summary>Canvas/DailyRewardsPopup with its wheel (3 gems or 2 fire balls), the video's loading overlay open.</summary>
+    /// <summary>Canvas/DailyRewardsPopup with its wheel (3 gems or 2 fire balls) and the video's closed loading overlay.</summary>
     DailyRewardsInterface BuildWheel()
     {
         var popup = Node(canvas, "DailyRewardsPopup");
@@ -67,7 +67,7 @@ public class AdsTests
         wheel.wheel = Node(popup, "Wheel").transform;
         wheel.prizeKeys = new[] { "Gems", "FireBallBoost" };
         wheel.prizeCounts = new[] { 3, 2 };
-        Node(popup, "Loading");
+        Node(popup, "Loading").SetActive(false);
         return wheel;
     }
 
@@ -233,7 +233,9 @@ public class AdsTests
         var wheel = BuildWheel();
         AmrHost.FailNextRewarded();
 
-        Watch(4);
+        wheel.RewardedShow();
+        Assert.True(wheel.transform.Find("Loading").gameObject.activeSelf);
+        UnityHost.Frame();
 
         Assert.Equal(AdmostStart.RewardedState.Fail, ads.rewardedStatus);
         Assert.Equal(0, PlayerPrefs.GetInt("RewardedVideoAwards"));
@@ -355,7 +357,7 @@ public class AdsTests
         gift.icons = new[] { Node(screen, "Icon") };
         gift.OpenChestGift(3, 1, 0, 1, 1);
 
-        Watch(7);
+        gift.RewardedShow();
         UnityHost.Advance(1f);
 
         Assert.Empty(UnityHost.Exceptions);
@@ -372,7 +374,8 @@ public class AdsTests
         StartScene();
         var wheel = BuildWheel();
 
-        Watch(4);
+        wheel.RewardedShow();
+        UnityHost.Frame();
 
         Assert.Empty(UnityHost.Exceptions);
         Assert.False(wheel.transform.Find("Loading").gameObject.activeSelf);

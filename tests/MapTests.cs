@@ -262,13 +262,13 @@ public class MapTests
         panel.SetActive(false);
     }
 
-    static GameObject Chest(string name, int level, out GameObject canvas)
+    static GameObject Chest(string name, int level, out GameObject canvas, string language = "English", string label = "6 hrs")
     {
         canvas = Map(level);
         GiftPanel(canvas, "ChestGift");
         GiftPanel(canvas, "Claimscreen");
-        PlayerPrefs.SetString("GameLanguage", "English");
-        LeanHost.SetTranslation("6 hrs", "6 hrs");
+        PlayerPrefs.SetString("GameLanguage", language);
+        LeanHost.SetTranslation("6 hrs", label);
         var chest = new GameObject(name, typeof(Animator));
         chest.GetComponent<Animator>().enabled = false;
         Off(chest, "ChestArrowOpen");
@@ -313,11 +313,12 @@ public class MapTests
     }
 
     [Theory]
-    [InlineData(false, 6, 1)]
-    [InlineData(true, 12, 2)]
-    public void ChestClaimGrantsWhatTheShownSlotsSayAndTheVideoClaimTwice(bool video, int hours, int boosters)
+    [InlineData(false, 6, 1, "English", "6 hrs")]
+    [InlineData(true, 12, 2, "English", "6 hrs")]
+    [InlineData(false, 2, 1, "Chinese", "2小时")]
+    public void ChestClaimGrantsWhatTheShownSlotsSayAndTheVideoClaimTwice(bool video, int hours, int boosters, string language, string label)
     {
-        var chest = Chest("Chest1", 8, out var canvas);
+        var chest = Chest("Chest1", 8, out var canvas, language, label);
         UnityHost.Tap(chest);
         var gift = canvas.transform.Find("Claimscreen").GetComponent<ChestGift>();
         if (video) gift.StartCoroutine(gift.DoubleClaim());
