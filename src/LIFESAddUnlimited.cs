@@ -36,6 +36,8 @@ public class LIFESAddUnlimited : MonoBehaviour {
 			InitScript.RestLifeTimer3 = 0;
 			InitScript.Instance.LifesUnlimited = 0;
 			PlayerPrefs.SetInt ("LifesUnlimited", 0);
+			// The next grant schedules its own reminder.
+			PlayerPrefs.SetInt ("UnlimitedLifeTime_Not", 0);
 			InitScript.Instance.LifesObjectChange ();
 		}
 	}

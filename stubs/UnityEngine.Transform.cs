@@ -63,7 +63,13 @@ namespace UnityEngine
             if (before != after) Engine.ActivationChanged(gameObject, after);
         }
 
-        public void LookAt(Transform target) { }
+        /// <summary>Turns the forward axis towards the target's world position (rotation in degrees, no roll).</summary>
+        public void LookAt(Transform target)
+        {
+            var d = target.position - position;
+            const double deg = 180 / Math.PI;
+            localEulerAngles = new Vector3((float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * deg), (float)(Math.Atan2(d.x, d.z) * deg), 0);
+        }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's host side (what no game script calls): the start example and
 // the tests use it to start afresh, set the active scene, run frames on the simulated clock, press
-// keys, tap objects, send application pause and quit, and register prefabs as engine assets.
+// keys, tap objects, deliver 2D trigger and collision messages, send application pause and quit,
+// and register prefabs as engine assets.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -56,10 +57,24 @@ namespace UnityEngine
         }
 
         /// <summary>A tap on an object with a collider: its scripts get OnMouseDown.</summary>
-        public static void Tap(GameObject target)
+        public static void Tap(GameObject target) { Send(target, "OnMouseDown"); }
+
+        /// <summary>2D physics: other's collider enters (or leaves) target's trigger; target's scripts get OnTriggerEnter2D (or OnTriggerExit2D).</summary>
+        public static void Trigger(GameObject target, GameObject other, bool entering)
+        {
+            Send(target, entering ? "OnTriggerEnter2D" : "OnTriggerExit2D", other.GetComponent<Collider2D>());
+        }
+
+        /// <summary>2D physics: other hits target; target's scripts get OnCollisionEnter2D.</summary>
+        public static void Collide(GameObject target, GameObject other)
+        {
+            Send(target, "OnCollisionEnter2D", new Collision2D { gameObject = other, collider = other.GetComponent<Collider2D>() });
+        }
+
+        static void Send(GameObject target, string message, params object[] args)
         {
             foreach (var c in target.components.ToList())
-                if (c is Behaviour b && b.isActiveAndEnabled) Engine.Call(b, "OnMouseDown");
+                if (c is Behaviour b && b.isActiveAndEnabled) Engine.Call(b, message, args);
         }
 
         /// <summary>Runs one frame: SDK answers, Start where due, Update, invokes, coroutines, end of frame, destroys.</summary>

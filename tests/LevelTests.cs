@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Serialization;
 using AMR;
 using InitScriptName;
@@ -736,9 +735,23 @@ public class LevelTests
         finally { Screen.height = before; }
     }
 
-    static void Physics(Component c, string message, object arg)
+    [Fact]
+    public void LookAtTargetTurnsTowardsItsTargetEachFrame()
     {
-        c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new[] { arg });
+        Game();
+        var looker = TestHost.Make("Looker", typeof(LookAtTargetin)).GetComponent<LookAtTargetin>();
+        looker.transform.position = new Vector3(1, 2, 0);
+        looker.target = TestHost.Make("Side").transform;
+        looker.target.position = new Vector3(2, 2, 1);
+        UnityHost.Frame();
+        Assert.Equal(0f, looker.transform.localEulerAngles.x, 3);
+        Assert.Equal(45f, looker.transform.localEulerAngles.y, 3);
+
+        looker.target = TestHost.Make("Above").transform;
+        looker.target.position = new Vector3(1, 5, 0);
+        UnityHost.Frame();
+        Assert.Equal(-90f, looker.transform.localEulerAngles.x, 3);
+        Assert.Equal(0f, looker.transform.localEulerAngles.y, 3);
     }
 
     [Fact]
@@ -754,11 +767,11 @@ public class LevelTests
         var ball = new GameObject("ball(Clone)", typeof(SpriteRenderer), typeof(CircleCollider2D));
         var other = new GameObject("Star", typeof(SpriteRenderer), typeof(CircleCollider2D));
 
-        Physics(zone, "OnTriggerEnter2D", ball.GetComponent<Collider2D>());
-        Physics(zone, "OnCollisionEnter2D", new Collision2D { gameObject = other, collider = other.GetComponent<Collider2D>() });
+        UnityHost.Trigger(zone.gameObject, ball, true);
+        UnityHost.Collide(zone.gameObject, other);
         Assert.False(ball.GetComponent<SpriteRenderer>().enabled);
         Assert.True(other.GetComponent<SpriteRenderer>().enabled);
-        Physics(zone, "OnTriggerExit2D", ball.GetComponent<Collider2D>());
+        UnityHost.Trigger(zone.gameObject, ball, false);
         Assert.True(ball.GetComponent<SpriteRenderer>().enabled);
     }
 

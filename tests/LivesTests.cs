@@ -495,6 +495,28 @@ public class LivesTests
         AssertNoExceptions();
     }
 
+    [Fact]
+    public void AGrantAfterUnlimitedLivesRanOutGetsItsOwnReminder()
+    {
+        var canvas = LaunchMap(() =>
+        {
+            Returning(5);
+            PlayerPrefs.SetInt("LifesUnlimited", 1);
+            PlayerPrefs.SetInt("UnlimitedLifeTime", 6);
+            PlayerPrefs.SetInt("UnlimitedLifeTime_Not", 5);  // the first grant's reminder is scheduled
+            PlayerPrefs.SetString("DateOfExit3", Ago(7 * 3600));
+        });
+        Assert.Equal(0, InitScript.Instance.LifesUnlimited);
+
+        InitScript.Instance.LifesUnlimitedOpen(3);
+        var reminders = Reminders(canvas);
+        UnityHost.Frame();
+        Reopen(reminders);
+
+        Assert.Equal(7200000L, NotificationsHost.Pending[4].DelayMs);
+        AssertNoExceptions();
+    }
+
     [Theory]
     [InlineData(3, 7200000L)]
     [InlineData(6, 18000000L)]

@@ -1,4 +1,5 @@
 using System;
+using Facebook.Unity;
 using InitScriptName;
 using Lean;
 using UnityEngine;
@@ -76,13 +77,17 @@ public class MapTests
 
     // ---- Job 20: level select ----
 
-    [Fact]
-    public void LevelClickOnTheMapOpensMenuPlayAndStoresOpenLevel()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]  // a reached level, logged in: OnMenuPlay has no listener
+    public void LevelClickOnTheMapOpensMenuPlayAndStoresOpenLevel(bool loggedIn)
     {
-        var canvas = Map();
+        var canvas = Map(12);
         Set("RewadLevels", 3);
+        if (loggedIn) FacebookHost.LogIn("fb1", "Player");
         UnityHost.Frame();
         LevelsMap.OnLevelSelected(12);
+        Assert.Empty(UnityHost.Exceptions);
         Assert.True(On(canvas, "MenuPlay"));
         Assert.Equal(12, Pref("OpenLevel"));
         Assert.Equal(0, Pref("RewadLevels"));

@@ -767,8 +767,8 @@ namespace InitScriptName
                 if (FB.IsLoggedIn)
                 {
                     // OnMenuPlay is raised only for a logged-in player opening a level at or below
-                    // the last opened level.
-                    if (PlayerPrefs.GetInt("OpenLevel") <= PlayerPrefs.GetInt("lastOpenedLevel"))
+                    // the last opened level, and only when something listens.
+                    if (PlayerPrefs.GetInt("OpenLevel") <= PlayerPrefs.GetInt("lastOpenedLevel") && OnMenuPlay != null)
                     {
                         OnMenuPlay();
                     }
