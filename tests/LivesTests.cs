@@ -25,6 +25,10 @@ public class LivesTests
 
     static string Ago(double seconds) { return DateTime.Now.AddSeconds(-seconds).ToString(); }
 
+    /// <summary>Saved times keep whole seconds only, so a test that reads a countdown to the second
+    /// starts early in a second: the part of a second cut off then stays under one frame's margin.</summary>
+    static void EarlyInASecond() { while (DateTime.Now.Millisecond > 500) System.Threading.Thread.Sleep(5); }
+
     /// <summary>A fresh engine, the saved values, the map scene, then frames.</summary>
     static GameObject LaunchMap(Action saved, int frames = 2, Action<GameObject> extra = null)
     {
@@ -168,6 +172,7 @@ public class LivesTests
     [Fact]
     public void LivesCounterShowsMinutesToNextLifeAddsOneAfterFifteenMinutesThenShowsFull()
     {
+        EarlyInASecond();
         var canvas = LaunchMap(() => { Returning(4); LeanHost.SetTranslation("FULL", "FULL"); }, 1);
         Assert.Equal("14:59", Label(canvas, "Lifes/Text"));
         Assert.Equal("14:59", InitScript.timeForReps);
@@ -217,6 +222,7 @@ public class LivesTests
     [Fact]
     public void UnlimitedLivesOpenShowTheBadgeCountDownAndEndAfterTheirHours()
     {
+        EarlyInASecond();
         var canvas = LaunchMap(() => Returning(3), 1);
         InitScript.Instance.LifesUnlimitedOpen(3);
         InitScript.Instance.LifesObjectChange();
@@ -355,6 +361,7 @@ public class LivesTests
     [Fact]
     public void SuperSaleCountsSixHoursDownThenEndsAndHidesSuperCamp()
     {
+        EarlyInASecond();
         var canvas = LaunchMap(() => { Returning(5); PlayerPrefs.SetInt("SuperSaleCampaigne", 5); }, 1, SaleCounter);
         Assert.Equal("05:59:59", Label(canvas, "SuperCamp/Timer"));
 
