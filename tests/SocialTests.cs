@@ -109,6 +109,18 @@ public class SocialTests
         return s;
     }
 
+    /// <summary>Logged in with friends a, b and c, the map started and its ask dialog opened.</summary>
+    static AskScene OpenAskDialog()
+    {
+        TestHost.Reset();
+        LogIn("a", "b", "c");
+        AskScene ask = null;
+        StartMap(canvas => ask = AskDialog(canvas));
+        ask.Dialog.gameObject.SetActive(true);
+        UnityHost.Frame();
+        return ask;
+    }
+
     class Inbox
     {
         public MessagesDialog Dialog;
@@ -238,13 +250,7 @@ public class SocialTests
     [Fact]
     public void Job17_AskForLivesListsFriendsAndAskingAllSendsOneAskAndLocksEveryRow()
     {
-        TestHost.Reset();
-        LogIn("a", "b", "c");
-        AskScene ask = null;
-        StartMap(canvas => ask = AskDialog(canvas));
-
-        ask.Dialog.gameObject.SetActive(true);
-        UnityHost.Frame();
+        var ask = OpenAskDialog();
         Assert.Equal(new[] { "Friend a", "Friend b", "Friend c" }, Rows(ask.List).Select(r => r.Text0.text));
         Assert.All(Rows(ask.List), r => Assert.NotNull(r.ProfileImage.texture));
 
@@ -487,12 +493,7 @@ public class SocialTests
     [Fact]
     public void AskingTwoFriendsLocksTheirRowsStoresTheRequestIdAndTheyStayLockedOnReopen()
     {
-        TestHost.Reset();
-        LogIn("a", "b", "c");
-        AskScene ask = null;
-        StartMap(canvas => ask = AskDialog(canvas));
-        ask.Dialog.gameObject.SetActive(true);
-        UnityHost.Frame();
+        var ask = OpenAskDialog();
 
         Row(ask.List, "a").Toggle.isOn = true;
         Row(ask.List, "b").Toggle.isOn = true;
