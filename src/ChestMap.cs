@@ -639,7 +639,7 @@ public class ChestMap : MonoBehaviour
                     GiftScreen.transform.Find("Image").transform.Find("Label").gameObject.SetActive(true);
                     TextLocalization(claimlevel);
                 }
-                claimScreen.GetComponent<ChestGift>().reward1[2].transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = "+2";
+                claimScreen.GetComponent<ChestGift>().reward1[3].transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = "+2";
                 break;
             case "Chest24":
                 claimlevel = 736;

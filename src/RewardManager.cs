@@ -591,7 +591,7 @@ public class RewardManager: MonoBehaviour
                             break;
                     }
                     LogSOURCEEvent("Reward_FireBall", "RewardGame", rewardNumber, rewardLevels, 30, 30);
-                    LogSOURCEEvent("Reward_InfiniteLives", "RewardGame", rewardNumber, rewardLevels, 60, 60);
+                    LogSOURCEEvent("Reward_InfiniteLives", "RewardGame", rewardNumber, rewardLevels, 80, 80);
                     break;
                 case 21:
                     StartCoroutine(InOutManager.instance.rewardedGameWin(0, 106,0,0));

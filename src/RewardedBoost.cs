@@ -10,18 +10,19 @@ public class RewardedBoost : MonoBehaviour {
     int counter;
     int firstballnumber;
     public List<GameObject> giantBall;
+    HashSet<int> tried = new HashSet<int>();
     void Start () {
         instance = this;
     }
 
     /// <summary>
     /// Recurses once per child, advancing counter, until both a first ball below y 4 and the last
-    /// child are found.
+    /// child are found, or the children run out.
     /// </summary>
     public void findBalls()
 
     {
-        if (transform.GetChild(counter) != null)
+        if (counter < transform.childCount)
         {
             if (transform.GetChild(counter).gameObject.transform.position.y < 4 && firstball == null)
             {
@@ -47,7 +48,7 @@ public class RewardedBoost : MonoBehaviour {
         {
             setBomb();
         }
-        else
+        else if (counter < transform.childCount)
         {
             findBalls();
         }
@@ -58,6 +59,8 @@ public class RewardedBoost : MonoBehaviour {
         // Int Range excludes the max, so the pick lies between firstballnumber and the last index
         // scanned.
         int bomb = UnityEngine.Random.Range(firstballnumber, counter);
+        // Once every ball in range has been drawn and refused, there is nowhere to place the bomb.
+        tried.Add(bomb);
         GameObject randomchild = transform.GetChild(bomb).gameObject;
 
        
@@ -99,7 +102,7 @@ public class RewardedBoost : MonoBehaviour {
 
                         if (randomchild.name == c.name)
                         {
-                            setBomb();
+                            if (tried.Count < counter - firstballnumber) setBomb();
                             return;
                         }
 
@@ -107,8 +110,8 @@ public class RewardedBoost : MonoBehaviour {
                 }
             }
         }
-        // Special pieces and existing bombs are skipped by drawing again, so a board with no plain
-        // ball in range keeps recursing.
+        // Special pieces and existing bombs are skipped by drawing again, until every ball in range
+        // has been refused.
         if (randomchild.tag != "centerball" && randomchild.tag != "animal" && randomchild.tag != "Cage" && randomchild.tag != "Egg" && randomchild.tag != "wood" && randomchild.tag != "wood2" && randomchild.tag != "ice" && randomchild.tag != "GiantBall" && randomchild.tag != "Bomb" && randomchild.tag != "animalMed"
                 && randomchild.tag != "animalLarge" && randomchild.tag != "ball_nimal" && randomchild.tag != "black_hole")
         {
@@ -127,7 +130,7 @@ public class RewardedBoost : MonoBehaviour {
 
 
         }
-        else
+        else if (tried.Count < counter - firstballnumber)
         {
             setBomb();
         }
@@ -183,6 +186,7 @@ public class RewardedBoost : MonoBehaviour {
         lastball = null;
         counter = 0;
         firstballnumber = 0;
+        tried.Clear();
         findBalls();
     }
 

@@ -443,6 +443,22 @@ public class AdsTests
     }
 
     [Fact]
+    public void WithNoLowBallOrNoPlainOneTheBombIsNotPlacedAndNothingThrows()
+    {
+        StartScene("game");
+        var boost = BuildBoard();
+        boost.randomInterval();
+        var high = Ball(boost, "high", "red", 0, 6);
+        boost.randomInterval();
+        var cage = Ball(boost, "cage", "Cage", 1, 1);
+        boost.randomInterval();
+        Assert.Equal("red", high.tag);
+        Assert.Equal("Cage", cage.tag);
+        Assert.Null(canvas.transform.Find("BombBoostTutorial(Clone)"));
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
     public void OnGiantBallLevelsTheBombAvoidsBallsNextToTheGiantBall()
     {
         StartScene("game");

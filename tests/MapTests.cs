@@ -338,6 +338,17 @@ public class MapTests
         Assert.True(On(canvas, "LifesUnlimited"));
     }
 
+    [Fact]
+    public void Chest23ClaimGrantsTheTwoColorBallsItsSlotShows()
+    {
+        var chest = Chest("Chest23", 690, out var canvas);
+        UnityHost.Tap(chest);
+        canvas.transform.Find("Claimscreen").GetComponent<ChestGift>().Claim();
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.Equal(2, Pref("ColorBallBoost"));
+        Assert.Equal(1, Pref("FiveBallsBoost"));
+    }
+
     // ---- Job 24: newBoost ----
 
     [Fact]
