@@ -51,22 +51,22 @@ public class LIFESAddCounter : MonoBehaviour {
 		int hours = Mathf.FloorToInt (InitScript.RestLifeTimer / (60 * 60));
 		int minutes = Mathf.FloorToInt ((InitScript.RestLifeTimer - hours * 60 * 60) / 60);
 		int seconds = Mathf.FloorToInt (InitScript.RestLifeTimer - hours * 60 * 60 - minutes * 60);
-		// Lives added are one per full 900 s period since the exit time, capped at 5. Example:
-		// 2000 s is over 1800, so two lives are added.
+		// Lives added are one per full 900 s period counted down since the current period began,
+		// capped at 5; what is left of the next period stays on the timer. Example: 100 s left and
+		// 1100 s away count 1000 s past zero, so two lives are added and 800 s remain.
 		if (InitScript.RestLifeTimer <= 1 && InitScript.Lifes < InitScript.CapOfLife) {
-			DateTime promTime = DateTime.Parse (InitScript.DateOfExit);
-			if ((float.Parse (DateTime.Now.Subtract (promTime).TotalSeconds.ToString ())) > (TotalTimeForRestLife * 5))
+			if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 5))
 				InitScript.Instance.AddLife (5);
-			else if ((float.Parse (DateTime.Now.Subtract (promTime).TotalSeconds.ToString ())) > (TotalTimeForRestLife * 4))
+			else if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 4))
 				InitScript.Instance.AddLife (4);
-			else if ((float.Parse (DateTime.Now.Subtract (promTime).TotalSeconds.ToString ())) > (TotalTimeForRestLife * 3))
+			else if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 3))
 				InitScript.Instance.AddLife (3);
-			else if ((float.Parse (DateTime.Now.Subtract (promTime).TotalSeconds.ToString ())) > (TotalTimeForRestLife * 2))
+			else if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 2))
 				InitScript.Instance.AddLife (2);
 			else 
 				InitScript.Instance.AddLife (1);
 			
-			ResetTimer ();
+			InitScript.RestLifeTimer = TotalTimeForRestLife - (-InitScript.RestLifeTimer % TotalTimeForRestLife);
 		}
 
 	}
@@ -93,10 +93,11 @@ public class LIFESAddCounter : MonoBehaviour {
 				text.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
 				InitScript.timeForReps = (text.text);
 			} else {
-				// With full lives the timer is held at 900 s, so the next lost life starts a full
-				// period.
+				// With full lives the timer is held at 900 s and the exit time at now, so the next
+				// lost life starts a full period from when it is lost.
 				text.text = LeanLocalization.GetTranslationText ("FULL");
 				ResetTimer ();
+				InitScript.DateOfExit = DateTime.Now.ToString ();
 			}
 		}
 	}

@@ -9,8 +9,9 @@ public class NotificationSystem : MonoBehaviour
     private int Heart;
     public Texture2D LargeIcon;
     private bool activeOnce;
-    private bool activeOnceReward;
-    private bool activeOnceLimited;
+    // Armed from the start: OnEnable runs before Start, and the first enable must already schedule.
+    private bool activeOnceReward = true;
+    private bool activeOnceLimited = true;
     public string title;
     public string body;
     public string title_Unlimited;

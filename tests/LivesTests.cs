@@ -192,6 +192,7 @@ public class LivesTests
     [InlineData(2, 0, 2000, 4)]    // one tick of 2000 s: over 2 periods adds 2
     [InlineData(1, 0, 1000, 2)]    // over one period adds 1
     [InlineData(2, 300, 400, 3)]   // a saved partial timer runs out while away
+    [InlineData(2, 300, 1300, 4)]  // the partial timer and one more period run out
     [InlineData(4, 0, 100, 4)]     // less than a period: no life yet
     public void TimeAwayAddsLivesOnLaunch(int lives, float savedTimer, int secondsAway, int expected)
     {
@@ -204,6 +205,28 @@ public class LivesTests
         Assert.Equal(expected, InitScript.Lifes);
         Assert.Equal(expected, PlayerPrefs.GetInt("Lifes"));
         AssertNoExceptions();
+    }
+
+    [Fact]
+    public void InPlayEachCountdownAddsOneLifeAndTimeAwayPastALifeStaysOnTheTimer()
+    {
+        LaunchMap(() => { Returning(1); PlayerPrefs.SetString("DateOfExit", Ago(1000)); }, 1);
+        Assert.Equal(2, InitScript.Lifes);
+        Assert.InRange(InitScript.RestLifeTimer, 797f, 800f);
+        InitScript.DateOfExit = Ago(2000);  // the session began long ago
+        UnityHost.Advance(900, 1f);
+        Assert.Equal(3, InitScript.Lifes);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ALifeLostAfterLaunchingWithFullLivesIsCountedFromWhenItIsLost()
+    {
+        LaunchMap(() => { Returning(5); PlayerPrefs.SetString("DateOfExit", Ago(5000)); }, 1);
+        InitScript.Instance.SpendLife(1);
+        UnityHost.Frames(2);
+        Assert.Equal(4, InitScript.Lifes);
+        Assert.True(InitScript.RestLifeTimer > 890f);
     }
 
     [Fact]
@@ -425,10 +448,10 @@ public class LivesTests
     }
 
     [Theory]
-    [InlineData("pause", 500f)]
+    [InlineData("pause", 0f)]
     [InlineData("quit", 500f)]
     [InlineData("disable", 0f)]
-    public void PauseAndQuitWriteOnlyPositiveTimersWhileDisableWritesAll(string how, float stored)
+    public void QuitWritesOnlyPositiveTimersWhilePauseAndDisableWriteAll(string how, float stored)
     {
         LaunchMap(() => { Returning(5); PlayerPrefs.SetFloat("RestLifeTimer4", 500); }, 1);
         InitScript.RestLifeTimer4 = 0;
@@ -455,10 +478,15 @@ public class LivesTests
 
     // ---- job 7: reminders ----
 
-    static NotificationSystem Reminders(GameObject canvas)
+    /// <summary>The reminders component, with its inspector fields set before it is first enabled.</summary>
+    static NotificationSystem Reminders(GameObject canvas, Action<NotificationSystem> fields = null)
     {
         var go = MapScene.Child(canvas, "Notifications");
-        return go.AddComponent<NotificationSystem>();
+        go.SetActive(false);
+        var reminders = go.AddComponent<NotificationSystem>();
+        fields?.Invoke(reminders);
+        go.SetActive(true);
+        return reminders;
     }
 
     /// <summary>Disable and enable again after Start, as a panel is closed and reopened.</summary>
@@ -469,7 +497,7 @@ public class LivesTests
     }
 
     [Fact]
-    public void RemindersScheduleOnAnEnableAfterStartAndTheRewardOneIsCancelledAndRescheduled()
+    public void RemindersScheduleOnTheFirstEnableAndTheRewardOneIsCancelledAndRescheduled()
     {
         var canvas = LaunchMap(() =>
         {
@@ -479,18 +507,17 @@ public class LivesTests
             PlayerPrefs.SetString("GameLanguage", "English");
         }, 1);
         var reminders = Reminders(canvas);
-        // OnEnable runs before Start, whose flags it needs: the first enable schedules nothing
-        // but uses up the reward check.
-        Assert.Empty(NotificationsHost.Scheduled);
+        // The first enable comes before Start and already schedules both.
+        Assert.Equal(new[] { 4, 3 }, NotificationsHost.Scheduled.Select(n => n.Id));
+        var unlimited = NotificationsHost.Pending[4];
+        Assert.Equal(18000000, unlimited.DelayMs);
+        Assert.Equal("Last 1 hour to play with unlimited lives", unlimited.Notification.Message);
+        Assert.Equal(5, PlayerPrefs.GetInt("UnlimitedLifeTime_Not"));
         Assert.Equal(5, PlayerPrefs.GetInt("rewardNot"));
 
         UnityHost.Frame();
         Reopen(reminders);
-        var unlimited = Assert.Single(NotificationsHost.Scheduled);
-        Assert.Equal(4, unlimited.Id);
-        Assert.Equal(18000000, unlimited.DelayMs);
-        Assert.Equal("Last 1 hour to play with unlimited lives", unlimited.Notification.Message);
-        Assert.Equal(5, PlayerPrefs.GetInt("UnlimitedLifeTime_Not"));
+        Assert.Equal(2, NotificationsHost.Scheduled.Count);  // neither is scheduled twice
 
         reminders.rewardGameNot_cancel();
         Assert.Equal(new[] { 3 }, NotificationsHost.Cancelled);
@@ -498,7 +525,7 @@ public class LivesTests
         var reward = NotificationsHost.Pending[3];
         Assert.Equal(86400000, reward.DelayMs);
         Assert.Equal("Last 24 hours to play Reward Game", reward.Notification.Message);
-        Assert.Equal(2, NotificationsHost.Scheduled.Count);  // the unlimited one is not scheduled twice
+        Assert.Equal(3, NotificationsHost.Scheduled.Count);
         AssertNoExceptions();
     }
 
@@ -552,11 +579,7 @@ public class LivesTests
             PlayerPrefs.SetInt("UnlimitedLifeTime", 3);
             PlayerPrefs.SetString("GameLanguage", language);
         }, 1);
-        var reminders = Reminders(canvas);
-        reminders.title_Unlimited = "set title";
-        reminders.body_Unlimited = "set body";
-        UnityHost.Frame();
-        Reopen(reminders);
+        Reminders(canvas, r => { r.title_Unlimited = "set title"; r.body_Unlimited = "set body"; });
         Assert.Equal(title, NotificationsHost.Pending[4].Notification.Title);
         Assert.Equal(body, NotificationsHost.Pending[4].Notification.Message);
     }

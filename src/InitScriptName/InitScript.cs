@@ -837,21 +837,21 @@ namespace InitScriptName
             {
                 PlayerPrefs.SetInt("LifesUnlimited", LifesUnlimited);
                 PlayerPrefs.SetFloat("TotalTimeForRestLife", LIFESAddUnlimited.TotalTimeForRestLife);
-                // Only positive timers are written, so a zero timer leaves the previously stored
-                // value in place. OnDisable writes all four without this check.
-                if (RestLifeTimer > 0)
+                // Timers are written down to zero, so one that ran out is not brought back at an
+                // older value if the paused app is killed. OnDisable writes all four without a check.
+                if (RestLifeTimer >= 0)
                 {
                     PlayerPrefs.SetFloat("RestLifeTimer", RestLifeTimer);
                 }
-                if (RestLifeTimer2 > 0)
+                if (RestLifeTimer2 >= 0)
                 {
                     PlayerPrefs.SetFloat("RestLifeTimer2", RestLifeTimer2);
                 }
-                if (RestLifeTimer3 > 0)
+                if (RestLifeTimer3 >= 0)
                 {
                     PlayerPrefs.SetFloat("RestLifeTimer3", RestLifeTimer3);
                 }
-                if (RestLifeTimer4 > 0)
+                if (RestLifeTimer4 >= 0)
                 {
                     PlayerPrefs.SetFloat("RestLifeTimer4", RestLifeTimer4);
                 }
