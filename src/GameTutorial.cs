@@ -145,12 +145,16 @@ public class GameTutorial : MonoBehaviour {
 	/// returns to Playing.
 	/// </summary>
 	void OnDisable(){
-		if (OpenLevel == 4 && PlayerPrefs.GetInt ("ChangeBall") == 2 && GamePlay.Instance.GameStatus == GameState.Win) {
+		// The win popups set GameTutorial over Win, so the popup still shown is what tells a win
+		// apart here, and Win is put back.
+		if (OpenLevel == 4 && PlayerPrefs.GetInt ("ChangeBall") == 2 && PopupTutorial [3].activeSelf) {
+			GamePlay.Instance.GameStatus = GameState.Win;
 			GameObject.Find ("Canvas").transform.Find ("MenuComplete").gameObject.SetActive (true);
 			PlayerPrefs.SetInt ("ChangeBall", 3);
 		} else if (OpenLevel == 4 && PlayerPrefs.GetInt ("ChangeBall") == 3 && GamePlay.Instance.GameStatus == GameState.Win) {
 			GameObject.Find ("Canvas").transform.Find ("MenuComplete").gameObject.SetActive (true);
-		} else if (OpenLevel == 14 && GamePlay.Instance.GameStatus == GameState.Win) {
+		} else if (OpenLevel == 14 && PopupTutorial [6].activeSelf) {
+			GamePlay.Instance.GameStatus = GameState.Win;
 			GameObject.Find ("Canvas").transform.Find ("MenuComplete").gameObject.SetActive (true);
  		} else if (OpenLevel == 5 && PlayerPrefs.GetInt ("ColorballTutorial") == 2) {
 			GameObject.Find ("Canvas").transform.Find ("ColorBallBoost").transform.Find ("Mask").gameObject.SetActive (false);

@@ -15,7 +15,8 @@ public class Tutorial : MonoBehaviour
     public Sprite[] pictures;
     /// <summary>
     /// The per-language arrays must line up by index with pictures and hold at least 11 entries,
-    /// since index 10 is read.
+    /// since index 10 is read. Russian, Arabic and German have no array of their own and use the
+    /// English labels.
     /// </summary>
     public string[] labels;
     public string[] labelsKOR;
@@ -70,15 +71,15 @@ public class Tutorial : MonoBehaviour
                     picture.sprite = pictures[currentLevel - 1];
                     break;
                 case "Russian":
-                    label.text = labelsKOR[currentLevel - 1];
+                    label.text = labels[currentLevel - 1];
                     picture.sprite = pictures[currentLevel - 1];
                     break;
                 case "Arabic":
-                    label.text = labelsKOR[currentLevel - 1];
+                    label.text = labels[currentLevel - 1];
                     picture.sprite = pictures[currentLevel - 1];
                     break;
                 case "German":
-                    label.text = labelsKOR[currentLevel - 1];
+                    label.text = labels[currentLevel - 1];
                     picture.sprite = pictures[currentLevel - 1];
                     break;
                 case "English":
@@ -123,15 +124,15 @@ public class Tutorial : MonoBehaviour
                     picture.sprite = pictures[10];
                     break;
                 case "Russian":
-                    label.text = labelsKOR[10];
+                    label.text = labels[10];
                     picture.sprite = pictures[10];
                     break;
                 case "Arabic":
-                    label.text = labelsKOR[10];
+                    label.text = labels[10];
                     picture.sprite = pictures[10];
                     break;
                 case "German":
-                    label.text = labelsKOR[10];
+                    label.text = labels[10];
                     picture.sprite = pictures[10];
                     break;
                 case "English":
@@ -176,15 +177,15 @@ public class Tutorial : MonoBehaviour
                     picture.sprite = pictures[8];
                     break;
                 case "Russian":
-                    label.text = labelsKOR[8];
+                    label.text = labels[8];
                     picture.sprite = pictures[8];
                     break;
                 case "Arabic":
-                    label.text = labelsKOR[8];
+                    label.text = labels[8];
                     picture.sprite = pictures[8];
                     break;
                 case "German":
-                    label.text = labelsKOR[8];
+                    label.text = labels[8];
                     picture.sprite = pictures[8];
                     break;
                 case "English":
@@ -229,15 +230,15 @@ public class Tutorial : MonoBehaviour
                     picture.sprite = pictures[9];
                     break;
                 case "Russian":
-                    label.text = labelsKOR[9];
+                    label.text = labels[9];
                     picture.sprite = pictures[9];
                     break;
                 case "Arabic":
-                    label.text = labelsKOR[9];
+                    label.text = labels[9];
                     picture.sprite = pictures[9];
                     break;
                 case "German":
-                    label.text = labelsKOR[9];
+                    label.text = labels[9];
                     picture.sprite = pictures[9];
                     break;
                 case "English":
@@ -276,13 +277,13 @@ public class Tutorial : MonoBehaviour
                     label.text = "버블 3개를 맞추세요. 주의를 기울이면서\u00A0조준하세요!";
                     break;
                 case "Russian":
-                    label.text = "버블 3개를 맞추세요. 주의를 기울이면서\u00A0조준하세요!";
+                    label.text = "Match 3 bubbles. Aim carefully!";
                     break;
                 case "Arabic":
-                    label.text = "버블 3개를 맞추세요. 주의를 기울이면서\u00A0조준하세요!";
+                    label.text = "Match 3 bubbles. Aim carefully!";
                     break;
                 case "German":
-                    label.text = "버블 3개를 맞추세요. 주의를 기울이면서\u00A0조준하세요!";
+                    label.text = "Match 3 bubbles. Aim carefully!";
                     break;
                 case "English":
                     label.text = "Match 3 bubbles. Aim carefully!";

@@ -19,8 +19,8 @@ public class menucomplete : MonoBehaviour
 
     void OnDisable()
     {
-        // StartCoroutine from OnDisable may not run because the object is already inactive.
-        StartCoroutine(Close());
+        // This object is already inactive here, so the sound object runs the restore.
+        SoundBase.Instance.StartCoroutine(Close());
     }
 
     public IEnumerator Close()

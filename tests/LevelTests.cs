@@ -372,6 +372,31 @@ public class LevelTests
         NoExceptions();
     }
 
+    [Theory]
+    [InlineData(4, 3)]
+    [InlineData(14, 6)]
+    public void WinPopupOnLevels4And14OpensMenuCompleteWhenItCloses(int level, int popup)
+    {
+        Game(level);
+        PlayerPrefs.SetInt("ChangeBall", 1);
+        var complete = ClosedChild("Canvas/MenuComplete");
+        var t = Overlays();
+        t.gameObject.SetActive(true);
+        UnityHost.Advance(0.3f);     // Start: no popup at the start of these levels
+        Assert.False(complete.activeSelf);
+
+        GamePlay.Instance.GameStatus = GameState.Win;
+        t.gameObject.SetActive(true);
+        Assert.True(t.PopupTutorial[popup].activeSelf);
+        t.PlayTutorial();
+        UnityHost.Advance(0.2f);
+
+        Assert.True(complete.activeSelf);
+        Assert.Equal(GameState.Win, GamePlay.Instance.GameStatus);
+        if (level == 4) Assert.Equal(3, PlayerPrefs.GetInt("ChangeBall"));
+        NoExceptions();
+    }
+
     static Tutorial Hint()
     {
         var t = Closed<Tutorial>("Canvas/Tutorial");
@@ -392,6 +417,7 @@ public class LevelTests
     [InlineData(11, "English", "en8", 8)]
     [InlineData(15, "English", "en9", 9)]
     [InlineData(9, "French", "fr10", 10)]
+    [InlineData(3, "German", "en2", 2)]   // no German array: the English hint
     public void HintPopupShowsTheLevelsHintAndStaysOpenWithLevelNineUsingIndexTen(int level, string language, string text, int picture)
     {
         Game(level);
@@ -409,11 +435,13 @@ public class LevelTests
         NoExceptions();
     }
 
-    [Fact]
-    public void HintPopupOnALevelWithoutHintSetsTheDefaultTextStartsPlayAndHides()
+    [Theory]
+    [InlineData("English")]
+    [InlineData("Russian")]
+    public void HintPopupOnALevelWithoutHintSetsTheDefaultTextStartsPlayAndHides(string language)
     {
         Game(10);
-        PlayerPrefs.SetString("GameLanguage", "English");
+        PlayerPrefs.SetString("GameLanguage", language);
         var t = Hint();
         t.gameObject.SetActive(true);
 

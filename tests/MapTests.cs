@@ -568,6 +568,10 @@ public class MapTests
         for (int i = 1; i <= 3; i++) Assert.Equal(i <= stars, On(menu, "Image/Star" + i));
         Assert.True(On(menu, "Image/Next"));
         Assert.Contains(SoundBase.Instance.aplauds, SoundBase.Instance.GetComponent<AudioSource>().played);
+        SoundBase.Instance.GetComponent<AudioSource>().volume = 0.5f;
+        menu.SetActive(false);
+        UnityHost.Advance(1.5f);
+        Assert.Equal(1f, SoundBase.Instance.GetComponent<AudioSource>().volume);
     }
 
     static RewardManager RewardGame(GameObject canvas, int rgNumber)
