@@ -103,11 +103,20 @@ public class AskForLivesDialog : MonoBehaviour
 			GameObject.Find("Canvas").transform.Find("AskForLives").transform.Find("Image").transform.Find(
 				"NoMessagesBox").gameObject.SetActive(true);
 		}
+		else
+		{
+			// An earlier open with nobody to ask left these set.
+			_askForAllToggle.interactable = true;
+			GameObject.Find("Canvas").transform.Find("AskForLives").transform.Find("Image").transform.Find(
+				"NoMessagesBox").gameObject.SetActive(false);
+		}
 		_askForLivesButton.interactable = true;
 	}
 
 	private void ParseRequestToAskFor(LifeRequest lifeRequest)
 	{
+		// A friend with no entry of mine gets no row.
+		if (lifeRequest == null) return;
 		var askForElement = Instantiate(_askForElement);
 		var askForData = askForElement.GetComponent<LifeRequestData>();
 		askForData.Toggle.isOn = false;
@@ -119,7 +128,7 @@ public class AskForLivesDialog : MonoBehaviour
 			askForData.Toggle.targetGraphic.color = Color.white;
 			askForData.Toggle.SetValue(false);
 			askForData.Toggle.onValueChanged.AddListener(b => OnAskForElementClicked(askForData, b));
-			askForData.Text0.text = string.Format(lifeRequest.FacebookInfo.FullName);
+			askForData.Text0.text = lifeRequest.FacebookInfo.FullName;
 			askForElement.transform.SetParent(_askForParent, true);
 		}
 		else
@@ -127,7 +136,7 @@ public class AskForLivesDialog : MonoBehaviour
 			askForData.Toggle.interactable = false;
 			askForData.Toggle.targetGraphic.color = TRANSPARENT;
 			askForData.Toggle.SetValue(true);
-			askForData.Text0.text = string.Format(lifeRequest.FacebookInfo.FullName);
+			askForData.Text0.text = lifeRequest.FacebookInfo.FullName;
 			askForElement.transform.SetParent(_askForParent, true);
 		}
 
@@ -149,7 +158,7 @@ public class AskForLivesDialog : MonoBehaviour
 				if (String.IsNullOrEmpty(result.Error) && result.Texture!=null )
 				{
 					m_avatarMap[lifeRequest.FacebookInfo.FacebookId] = result.Texture;
-					AddProfileImage(askForData, result.Texture);
+					if (askForData != null) AddProfileImage(askForData, result.Texture);
 				}
 				else
 				{
@@ -277,9 +286,10 @@ public class AskForLivesDialog : MonoBehaviour
 		    AccountManager.Instance._friendsListResult.Friends.Count > 0)
 		{
 			// Runs after the Facebook request dialog returns; result.To lists the recipients
-			// actually sent to.
+			// actually sent to, and is null when the dialog was cancelled or failed.
 			FacebookDelegate<IAppRequestResult> callback = result =>
 			{
+				if (result.To == null) return;
 				Dictionary<string, string> requests = AccountManager.Instance.GetLocalRequests();
 				foreach (string requestTo in result.To)
 				{

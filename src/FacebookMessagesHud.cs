@@ -34,11 +34,11 @@ public class FacebookMessagesHud : MonoBehaviour
 			if (_messageCountText != null)
 			{
 				// The count is incoming asks plus received gifts; with 0 the text is blanked and
-				// the badge hidden, and logged out it is always blank.
+				// the badge hidden, and logged out it is always blank with the badge hidden.
 				int askForMessageCount = AccountManager.Instance.LifeRequests.FindAll(x => x.RequestType == EMessageMode.Request).Count;
 				int giftCount = AccountManager.Instance.MyLifeRequests.FindAll(x => x.RequestType == EMessageMode.Receive).Count;
 				_messageCountText.text = FB.IsLoggedIn ? (askForMessageCount + giftCount).ToString() : string.Empty;
-				if (_messageCountText.text == "0")
+				if (_messageCountText.text == "0" || _messageCountText.text == string.Empty)
 				{
 					_messageCountText.text = string.Empty;
 					_notificationBreadCrumb.SetActive(false);
@@ -56,12 +56,13 @@ public class FacebookMessagesHud : MonoBehaviour
 		}
 
 		/// <summary>
-		/// OnDisable drops the subscription and OnEnable only refreshes, so updates are missed
-		/// after a disable and re-enable.
+		/// OnDisable drops the subscription, so OnEnable refreshes and takes it up again.
 		/// </summary>
 		private void OnEnable()
 		{
 			CheckRequestsForMessages();
+			AccountManager.Instance.RequestCountUpdated -= CheckRequestsForMessages;
+			AccountManager.Instance.RequestCountUpdated += CheckRequestsForMessages;
 		}
 
 		public void OnFacebookMessagesButtonClicked()

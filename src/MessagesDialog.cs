@@ -112,7 +112,7 @@ public class MessagesDialog : MonoBehaviour
         {
             _noMessagesBox.SetActive(false);
         }
-        else
+        else if (_receiveParent.GetComponentsInChildren<LifeRequestData>().Length == 0)
         {
             _noMessagesBox.SetActive(true);
         }
@@ -192,6 +192,8 @@ public class MessagesDialog : MonoBehaviour
     /// </summary>
     private void ParseRequestToMessage(LifeRequest lifeRequest)
     {
+        // A missing entry, or one that is neither Receive nor Request, joins no list and gets no row.
+        if (lifeRequest == null || (lifeRequest.RequestType != EMessageMode.Receive && lifeRequest.RequestType != EMessageMode.Request)) return;
         GameObject element = Instantiate(_friendElement);
         LifeRequestData elementData = element.GetComponent<LifeRequestData>();
         elementData.Toggle.isOn = false;
@@ -240,14 +242,14 @@ public class MessagesDialog : MonoBehaviour
         {
             Debug.Log(string.Format("requesting image for {0}({1})", lifeRequest.FacebookInfo.FacebookId, lifeRequest.FacebookInfo.FullName));
             // This callback may run after the row has been destroyed by ClearUI. The texture is
-            // still stored in the map either way.
+            // still stored in the map either way, and set only on a row that still exists.
             FB.API(string.Format("/{0}/picture", lifeRequest.FacebookInfo.FacebookId), HttpMethod.GET, delegate(IGraphResult result)
             {
                 Debug.Log(string.Format("fetched image for {0}", lifeRequest.FacebookInfo.FullName));
                 if (string.IsNullOrEmpty(result.Error) && result.Texture != null)
                 {
                     m_avatarMap[lifeRequest.FacebookInfo.FacebookId] = result.Texture;
-                    AddProfileImage(elementData, result.Texture);                }
+                    if (elementData != null) AddProfileImage(elementData, result.Texture);                }
                 else
                 {
                     Debug.Log(string.Format("Error getting image for {0}", lifeRequest.FacebookInfo.FullName));
@@ -485,6 +487,8 @@ public class MessagesDialog : MonoBehaviour
         {
             FacebookDelegate<IAppRequestResult> CompleteCallback = delegate (IAppRequestResult result)
             {
+                // A cancelled or failed send lists no recipients, and nothing changes.
+                if (result.To == null) return;
                 // Rows are gathered when the callback runs, not when the request is sent, so rows
                 // destroyed in the meantime are not matched.
                 List<LifeRequestData> _requestDataList = _requestParent.GetComponentsInChildren<LifeRequestData>().ToList();
@@ -661,8 +665,7 @@ public class MessagesDialog : MonoBehaviour
                     break;
             }
         
-            // The request-list check runs after this one and overwrites the result, so the
-            // no-messages box follows the request list alone.
+            // The no-messages box shows only when both lists are empty.
             if (_receiveParent.GetComponentsInChildren<LifeRequestData>().Length > 0)
             {
                 _noMessagesBox.SetActive(false);
@@ -676,7 +679,7 @@ public class MessagesDialog : MonoBehaviour
             {
                 _noMessagesBox.SetActive(false);
             }
-            else
+            else if (_receiveParent.GetComponentsInChildren<LifeRequestData>().Length == 0)
             {
                 _noMessagesBox.SetActive(true);
             }

@@ -144,9 +144,13 @@ namespace Facebook.Unity
             get { return s_events; }
         }
 
+        /// <summary>While set, the player cancels every app request dialog: nothing is sent and no recipients come back.</summary>
+        public static bool CancelRequests;
+
         /// <summary>Logged out, no users, no requests, no events.</summary>
         public static void Reset()
         {
+            CancelRequests = false;
             s_users.Clear();
             s_requests.Clear();
             s_events.Clear();
@@ -223,6 +227,10 @@ namespace Facebook.Unity
 
         internal static AppRequestResult Send(string message, OGActionType actionType, string objectId, IEnumerable<string> to, string data, string title)
         {
+            if (CancelRequests)
+            {
+                return new AppRequestResult(null, null, null, null);
+            }
             User me = CurrentUser();
             if (me == null)
             {
@@ -457,7 +465,7 @@ namespace Facebook.Unity
 
         public static AppRequestResult Failed(string error)
         {
-            return new AppRequestResult(error, null, null, new List<string>());
+            return new AppRequestResult(error, null, null, null);
         }
     }
 }

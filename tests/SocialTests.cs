@@ -525,6 +525,58 @@ public class SocialTests
     }
 
     [Fact]
+    public void ACancelledOrEmptyAskChangesNothingAndAReopenWithSomeoneToAskUnlocksSelectAll()
+    {
+        var ask = OpenAskDialog();
+        var box = ask.Dialog.transform.Find("Image/NoMessagesBox").gameObject;
+        ask.Send.onClick.Invoke();                 // nobody ticked
+        Row(ask.List, "a").Toggle.isOn = true;
+        FacebookHost.CancelRequests = true;
+        ask.Send.onClick.Invoke();
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.Empty(AccountManager.Instance.GetLocalRequests());
+        Assert.True(Row(ask.List, "a").Toggle.interactable);
+
+        FacebookHost.CancelRequests = false;
+        ask.All.isOn = true;
+        ask.Send.onClick.Invoke();
+        ask.Dialog.OnCloseClicked();
+        ask.Dialog.gameObject.SetActive(true);
+        UnityHost.Frame();
+        Assert.True(box.activeSelf);               // everyone asked
+        Assert.False(ask.All.interactable);
+
+        ask.Dialog.OnCloseClicked();
+        AccountManager.Instance.SetLocalRequests(new Dictionary<string, string>());
+        ask.Dialog.gameObject.SetActive(true);
+        UnityHost.Frame();
+        Assert.False(box.activeSelf);
+        Assert.True(ask.All.interactable);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void ACancelledLifeSendKeepsTheAskAndItsTick()
+    {
+        TestHost.Reset();
+        FromFriend("a", OGActionType.ASKFOR);
+        LogIn("a");
+        Inbox m = null;
+        StartMap(canvas => m = InboxDialog(canvas));
+        m.Dialog.OpenDialog();
+        UnityHost.Frame();
+        m.RequestTab.onClick.Invoke();
+        Row(m.RequestList, "a").Toggle.isOn = true;
+        FacebookHost.CancelRequests = true;
+        m.SendLives.onClick.Invoke();
+
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.Equal(EMessageMode.Request, Row(m.RequestList, "a").LifeRequest.RequestType);
+        Assert.True(m.SendLives.interactable);
+        Assert.Single(FacebookHost.Requests);      // only the friend's ask
+    }
+
+    [Fact]
     public void AcceptingTwoReceivedLivesAddsTwoLivesDeletesBothRequestsAndForgetsMyAsks()
     {
         TestHost.Reset();
@@ -580,6 +632,6 @@ public class SocialTests
         }
 
         Assert.Equal(shown, count.text);
-        if (!logOut) Assert.Equal(shown != "", badge.activeSelf);
+        Assert.Equal(shown != "", badge.activeSelf);
     }
 }
