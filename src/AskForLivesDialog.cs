@@ -95,20 +95,20 @@ public class AskForLivesDialog : MonoBehaviour
 			_askForParent.GetComponentsInChildren<LifeRequestData>()
 				.ToList().FindAll(x => x.LifeRequest.RequestType == EMessageMode.None);
 
+		// Walks the scene by object names, so renaming any of these objects breaks this
+		// lookup.
+		GameObject noMessagesBox = GameObject.Find("Canvas").transform.Find("AskForLives").transform.Find("Image").transform.Find(
+			"NoMessagesBox").gameObject;
 		if (gifts.Count == 0)
 		{
 			_askForAllToggle.interactable = false;
-			// Walks the scene by object names, so renaming any of these objects breaks this
-			// lookup.
-			GameObject.Find("Canvas").transform.Find("AskForLives").transform.Find("Image").transform.Find(
-				"NoMessagesBox").gameObject.SetActive(true);
+			noMessagesBox.SetActive(true);
 		}
 		else
 		{
 			// An earlier open with nobody to ask left these set.
 			_askForAllToggle.interactable = true;
-			GameObject.Find("Canvas").transform.Find("AskForLives").transform.Find("Image").transform.Find(
-				"NoMessagesBox").gameObject.SetActive(false);
+			noMessagesBox.SetActive(false);
 		}
 		_askForLivesButton.interactable = true;
 	}

@@ -19,9 +19,6 @@ public class FacebookMessagesHud : MonoBehaviour
 		private void Start ()
 		{
 			CheckRequestsForMessages();
-			// Unsubscribing first keeps the handler from being added twice if Start logic repeats.
-			AccountManager.Instance.RequestCountUpdated -= CheckRequestsForMessages;
-			AccountManager.Instance.RequestCountUpdated += CheckRequestsForMessages;
 		}
 
 		private void CheckRequestsForMessages()
@@ -61,6 +58,7 @@ public class FacebookMessagesHud : MonoBehaviour
 		private void OnEnable()
 		{
 			CheckRequestsForMessages();
+			// Unsubscribing first keeps the handler from being added twice.
 			AccountManager.Instance.RequestCountUpdated -= CheckRequestsForMessages;
 			AccountManager.Instance.RequestCountUpdated += CheckRequestsForMessages;
 		}

@@ -55,13 +55,14 @@ public class LIFESAddCounter : MonoBehaviour {
 		// capped at 5; what is left of the next period stays on the timer. Example: 100 s left and
 		// 1100 s away count 1000 s past zero, so two lives are added and 800 s remain.
 		if (InitScript.RestLifeTimer <= 1 && InitScript.Lifes < InitScript.CapOfLife) {
-			if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 5))
+			float counted = TotalTimeForRestLife - InitScript.RestLifeTimer;
+			if (counted > (TotalTimeForRestLife * 5))
 				InitScript.Instance.AddLife (5);
-			else if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 4))
+			else if (counted > (TotalTimeForRestLife * 4))
 				InitScript.Instance.AddLife (4);
-			else if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 3))
+			else if (counted > (TotalTimeForRestLife * 3))
 				InitScript.Instance.AddLife (3);
-			else if ((TotalTimeForRestLife - InitScript.RestLifeTimer) > (TotalTimeForRestLife * 2))
+			else if (counted > (TotalTimeForRestLife * 2))
 				InitScript.Instance.AddLife (2);
 			else 
 				InitScript.Instance.AddLife (1);
@@ -93,11 +94,12 @@ public class LIFESAddCounter : MonoBehaviour {
 				text.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
 				InitScript.timeForReps = (text.text);
 			} else {
-				// With full lives the timer is held at 900 s and the exit time at now, so the next
-				// lost life starts a full period from when it is lost.
+				// With full lives the timer is held at 900 s and the exit time cleared, which
+				// CheckPassedTime reads as now, so the next lost life starts a full period from
+				// when it is lost.
 				text.text = LeanLocalization.GetTranslationText ("FULL");
 				ResetTimer ();
-				InitScript.DateOfExit = DateTime.Now.ToString ();
+				InitScript.DateOfExit = string.Empty;
 			}
 		}
 	}
