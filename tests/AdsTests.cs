@@ -1,4 +1,4 @@
-// Jobs 12-14: AdmostStart's start, interstitial logging and GDPR restart; the rewarded-video reward
+// AdmostStart's start, interstitial logging and GDPR restart; the rewarded-video reward
 // by RewardedVideoAwards id; RewardedBoost's bomb. The ad stand-in answers a show on the next frame.
 using System;
 using System.Collections.Generic;
@@ -99,7 +99,7 @@ public class AdsTests
         return ball;
     }
 
-    // ---- job 12: AdmostStart ----
+    // ---- AdmostStart ----
 
     [Fact]
     public void StartStartsTheSdkLoadsBothAdsAndAnInterstitialShowIsLoggedToEveryTracker()
@@ -163,7 +163,7 @@ public class AdsTests
         Assert.Equal(new[] { "onPause", "onStop", "onStart", "onResume", "onDestroy" }, AmrHost.LifecycleCalls);
     }
 
-    // ---- job 13: the rewarded-video reward ----
+    // ---- the rewarded-video reward ----
 
     [Fact]
     public void ShopVideoButtonGrantsAGemWhenTheVideoEnds()
@@ -387,7 +387,7 @@ public class AdsTests
         Assert.Equal("", PlayerPrefs.GetString("DailyRewardsDate"));
     }
 
-    // ---- job 14: the bomb booster ----
+    // ---- the bomb booster ----
 
     [Fact]
     public void BombVideoTagsAPlainBallAndFliesTheBombOntoIt()

@@ -1,4 +1,4 @@
-// Jobs 28-32: the goal popup (PreTutorial), the goal icon (TargetIcon), the tutorials (GameTutorial,
+// The goal popup (PreTutorial), the goal icon (TargetIcon), the tutorials (GameTutorial,
 // Tutorial, Tutorial2), the missions (MissionManager) and the mascot and effect scripts, run in a
 // game scene built as the engine builds it.
 using System;
@@ -65,7 +65,7 @@ public class LevelTests
 
     static void NoExceptions() => Assert.Empty(UnityHost.Exceptions);
 
-    // ---- Job 28: PreTutorial ----
+    // ---- PreTutorial ----
 
     static PreTutorial Goal()
     {
@@ -266,7 +266,7 @@ public class LevelTests
         NoExceptions();
     }
 
-    // ---- Job 29: TargetIcon ----
+    // ---- TargetIcon ----
 
     [Theory]
     [InlineData(ModeGame.Rounded, 2, 0, 1)]   // line 12's sixth token holds 7: the Rounded icon
@@ -292,7 +292,7 @@ public class LevelTests
         NoExceptions();
     }
 
-    // ---- Job 30: GameTutorial, Tutorial, Tutorial2 ----
+    // ---- GameTutorial, Tutorial, Tutorial2 ----
 
     static GameTutorial Overlays()
     {
@@ -498,7 +498,7 @@ public class LevelTests
         NoExceptions();
     }
 
-    // ---- Job 31: MissionManager ----
+    // ---- MissionManager ----
 
     [Fact]
     public void MissionsCountScoresFromZeroAndTheLevelIsWonWhenEveryAmountIsReached()
@@ -522,7 +522,7 @@ public class LevelTests
         Assert.False(m.IsWin());
     }
 
-    // ---- Job 32: mascots and effects ----
+    // ---- mascots and effects ----
 
     static Rooster MakeRooster()
     {

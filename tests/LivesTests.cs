@@ -62,7 +62,7 @@ public class LivesTests
 
     static void AssertNoExceptions() { Assert.Empty(UnityHost.Exceptions); }
 
-    // ---- job 1: first launch ----
+    // ---- first launch ----
 
     [Fact]
     public void FirstLaunchGrantsLivesAndGemsThenSpendsOneAndALaterLaunchKeepsThem()
@@ -96,7 +96,7 @@ public class LivesTests
         AssertNoExceptions();
     }
 
-    // ---- job 2: lives and gems ----
+    // ---- lives and gems ----
 
     [Fact]
     public void LivesAndGemsCallsChangeTheCountsAndSaveThemAtOnce()
@@ -167,7 +167,7 @@ public class LivesTests
         Assert.Equal(5, PlayerPrefs.GetInt("Lifes"));
     }
 
-    // ---- job 3: life refill counter ----
+    // ---- life refill counter ----
 
     [Fact]
     public void LivesCounterShowsMinutesToNextLifeAddsOneAfterFifteenMinutesThenShowsFull()
@@ -240,7 +240,7 @@ public class LivesTests
         Assert.Equal(5, InitScript.Lifes);
     }
 
-    // ---- job 4: unlimited lives ----
+    // ---- unlimited lives ----
 
     [Fact]
     public void UnlimitedLivesOpenShowTheBadgeCountDownAndEndAfterTheirHours()
@@ -379,7 +379,7 @@ public class LivesTests
         AssertNoExceptions();
     }
 
-    // ---- job 5: super sale ----
+    // ---- super sale ----
 
     [Fact]
     public void SuperSaleCountsSixHoursDownThenEndsAndHidesSuperCamp()
@@ -424,7 +424,7 @@ public class LivesTests
         Assert.True(At(canvas, "SuperCamp").activeSelf);
     }
 
-    // ---- job 6: saving on pause, disable and quit ----
+    // ---- saving on pause, disable and quit ----
 
     [Fact]
     public void PauseSavesLivesGemsAndExitDatesAndQuitLogsTheLevelQuitEvent()
@@ -476,7 +476,7 @@ public class LivesTests
         if (!loggedIn) Assert.Empty(PlayFabHost.UpdateUserDataCalls);
     }
 
-    // ---- job 7: reminders ----
+    // ---- reminders ----
 
     /// <summary>The reminders component, with its inspector fields set before it is first enabled.</summary>
     static NotificationSystem Reminders(GameObject canvas, Action<NotificationSystem> fields = null)

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 20-27: level select, back key, map screen, chests, newBoost, RewardManager's menus,
+// Level select, back key, map screen, chests, newBoost, RewardManager's menus,
 // settings overlays and the small label and panel scripts.
 public class MapTests
 {
@@ -75,7 +75,7 @@ public class MapTests
 
     static string Day(int days) { return DateTime.Now.AddDays(days).ToString("yyyy-MM-dd"); }
 
-    // ---- Job 20: level select ----
+    // ---- level select ----
 
     [Theory]
     [InlineData(false)]
@@ -121,7 +121,7 @@ public class MapTests
         Assert.Equal(0, Pref("OpenLevel_reward"));
     }
 
-    // ---- Job 21: back key ----
+    // ---- back key ----
 
     [Fact]
     public void BackKeyWithNoPopupShowsLoadingAndGoesToTheMenuScene()
@@ -176,7 +176,7 @@ public class MapTests
         Assert.False(popup.activeSelf);
     }
 
-    // ---- Job 22: map screen ----
+    // ---- map screen ----
 
     static GameObject MapCanvas(int level, int rgNumber)
     {
@@ -249,7 +249,7 @@ public class MapTests
         Assert.Equal(popup, On(canvas, "DailyRewardsPopup"));
     }
 
-    // ---- Job 23: chests ----
+    // ---- chests ----
 
     static void GiftPanel(GameObject canvas, string name)
     {
@@ -349,7 +349,7 @@ public class MapTests
         Assert.Equal(1, Pref("FiveBallsBoost"));
     }
 
-    // ---- Job 24: newBoost ----
+    // ---- newBoost ----
 
     [Fact]
     public void NewBoostPanelInTheGameShowsTheLevel4BoosterAndOkOpensMenuComplete()
@@ -449,7 +449,7 @@ public class MapTests
         foreach (var p in new[] { "NewLevels", "NewLevels2", "FinalLevels", "MenuPlay" }) Assert.Equal(p == popup, On(canvas, p));
     }
 
-    // ---- Job 25: RewardManager's menus ----
+    // ---- RewardManager's menus ----
 
     [Fact]
     public void PlayFromTheLevelsMenuPlayShowsLoadingAndLoadsTheGameScene()
@@ -646,7 +646,7 @@ public class MapTests
         Assert.False(text5.activeSelf);
     }
 
-    // ---- Job 26: settings overlays ----
+    // ---- settings overlays ----
 
     [Theory]
     [InlineData("map", "SettingsContent")]
@@ -666,7 +666,7 @@ public class MapTests
         Assert.False(soundOff.activeSelf);
     }
 
-    // ---- Job 27: labels and panels ----
+    // ---- labels and panels ----
 
     [Fact]
     public void MapLabelsShowTheLevelNumberTheTotalLevelsAndTheSavedScore()

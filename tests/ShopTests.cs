@@ -1,4 +1,4 @@
-// Shop (jobs 8-11): store prices and offers, the shop window, buying boosters, using them in play.
+// Shop: store prices and offers, the shop window, buying boosters, using them in play.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -164,7 +164,7 @@ public class ShopTests
 
     static GameObject Ball { get { return TestHost.Make("Catapult/Ball"); } }
 
-    // ---- job 8: store prices ----
+    // ---- store prices ----
 
     [Fact]
     public void PurchaserStartsTheStoreAndThePriceLabelsShowItsPrices()
@@ -311,7 +311,7 @@ public class ShopTests
         Assert.Empty(UnityHost.Exceptions);
     }
 
-    // ---- job 9: shop window ----
+    // ---- shop window ----
 
     [Fact]
     public void TheGemShopOpensTheBuyerGroupsShopWithTheVideoButtonAndHidesTheLivesTimerUntilClosed()
@@ -405,7 +405,7 @@ public class ShopTests
         Assert.Equal(continueShown, panel.ContinueButton.activeSelf);
     }
 
-    // ---- job 10: buying boosters ----
+    // ---- buying boosters ----
 
     [Fact]
     public void TheBoostPopupShowsAColourBallInGermanAndItsMiddleTierBuysSixForGemsAndPreselectsIt()
@@ -509,7 +509,7 @@ public class ShopTests
         Assert.Empty(UnityHost.Exceptions);
     }
 
-    // ---- job 11: using boosters in play ----
+    // ---- using boosters in play ----
 
     [Fact]
     public void TheFiveBallsBoosterAddsFiveMovesZeroesItsCountAndHidesItsButton()

@@ -1,4 +1,4 @@
-// Social jobs (15-19): login and cloud save on the game server, asking friends for lives, the inbox
+// Social: login and cloud save on the game server, asking friends for lives, the inbox
 // and its HUD count, the avatar and the login button. The scene objects are built as the engine
 // would load them; the Facebook and PlayFab stand-ins play the servers.
 using System;
@@ -204,10 +204,10 @@ public class SocialTests
         return AccountManager.Instance;
     }
 
-    // ---- jobs ----
+    // ---- login, save, asks, inbox and avatar ----
 
     [Fact]
-    public void Job15_StartLoggedInLogsInToTheServerWithTheFacebookTokenThenReadsTheUserData()
+    public void StartLoggedInLogsInToTheServerWithTheFacebookTokenThenReadsTheUserData()
     {
         TestHost.Reset();
         LogIn();
@@ -223,7 +223,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void Job16_QuitLoggedInSavesGemsLastLevelRemoveAdsAndOneStarKeyALevelToTheServer()
+    public void QuitLoggedInSavesGemsLastLevelRemoveAdsAndOneStarKeyALevelToTheServer()
     {
         TestHost.Reset();
         LogIn();
@@ -248,7 +248,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void Job17_AskForLivesListsFriendsAndAskingAllSendsOneAskAndLocksEveryRow()
+    public void AskForLivesListsFriendsAndAskingAllSendsOneAskAndLocksEveryRow()
     {
         var ask = OpenAskDialog();
         Assert.Equal(new[] { "Friend a", "Friend b", "Friend c" }, Rows(ask.List).Select(r => r.Text0.text));
@@ -271,7 +271,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void Job18_InboxOpensOnReceivedLivesSwitchesToAsksAndSendsALifeToTheFriendWhoAsked()
+    public void InboxOpensOnReceivedLivesSwitchesToAsksAndSendsALifeToTheFriendWhoAsked()
     {
         TestHost.Reset();
         FromFriend("a", OGActionType.ASKFOR);
@@ -321,7 +321,7 @@ public class SocialTests
     [InlineData(true, true, true)]
     [InlineData(true, false, false)]
     [InlineData(false, true, false)] // offline comes first: the rooster even when logged in
-    public void Job19_AvatarShowsTheProfilePictureOnlyOnlineAndLoggedInAndTheMenuHidesLoginWhenLoggedIn(bool online, bool loggedIn, bool showsPicture)
+    public void AvatarShowsTheProfilePictureOnlyOnlineAndLoggedInAndTheMenuHidesLoginWhenLoggedIn(bool online, bool loggedIn, bool showsPicture)
     {
         TestHost.Reset(scene: "menu");
         InitScript.profilePic = null;
