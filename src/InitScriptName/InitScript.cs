@@ -117,13 +117,11 @@ namespace InitScriptName
             Instance = this;
 
 
-            var scname = SceneManager.GetActiveScene().name;
+            var sceneName = SceneManager.GetActiveScene().name;
             // On map-type scenes MenuPlay starts hidden. Only the "menu" and "game" scenes skip
             // this lookup, so every other scene needs a Canvas with a MenuPlay child.
-            if (scname != "menu" && scname != "game") {
-                var canvasTransform = GameObject.Find("Canvas").transform;
-                var menuPlayTr = canvasTransform.Find("MenuPlay");
-                var menuPlay = menuPlayTr.gameObject;
+            if (sceneName != "menu" && sceneName != "game") {
+                var menuPlay = GameObject.Find("Canvas").transform.Find("MenuPlay").gameObject;
                 if(menuPlay.activeSelf) menuPlay.SetActive(false);
             }
             // Missing keys read as 0 or as an empty string. A fresh install therefore starts with
@@ -196,8 +194,8 @@ namespace InitScriptName
             // it is.
             if (LifesUnlimited == 1)
             {
-                var scname = SceneManager.GetActiveScene().name;
-                if (scname != "menu" && scname != "game")
+                var sceneName = SceneManager.GetActiveScene().name;
+                if (sceneName != "menu" && sceneName != "game")
                 {
                     if (PlayerPrefs.GetInt("RewadLevels") == 0)
                     {
@@ -206,7 +204,7 @@ namespace InitScriptName
                     }
                 }
 
-                if (scname == "game")
+                if (sceneName == "game")
                 {
                     GameObject.Find("Canvas").transform.Find("LifesUnlimited").gameObject.SetActive(true);
                 }
@@ -225,27 +223,26 @@ namespace InitScriptName
 
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                var scname = SceneManager.GetActiveScene().name;
+                var sceneName = SceneManager.GetActiveScene().name;
                 // The back key does nothing in the menu, game and mapReward scenes.
-                if (scname != "menu" && scname != "game" && scname != "mapReward")
+                if (sceneName != "menu" && sceneName != "game" && sceneName != "mapReward")
                 {
-                    List<GameObject> goList = new List<GameObject>(GameObject.FindGameObjectsWithTag("UI"));
-                    if (goList.Count != 0)
+                    List<GameObject> uiPopups = new List<GameObject>(GameObject.FindGameObjectsWithTag("UI"));
+                    if (uiPopups.Count != 0)
                     {
                         // The last object in the tag search result is the one closed. Only one
                         // popup is handled per key press.
-                        int goListCount = goList.Count - 1;
-                        GameObject go = goList[goListCount];
-                        if (go != null)
+                        GameObject topPopup = uiPopups[uiPopups.Count - 1];
+                        if (topPopup != null)
                         {
                             // These three popups are not simply deactivated. MenuSettings closes
                             // through its own Close method, and the other two stay open on back.
-                            if (go.name != "MenuSettings" && go.name != "Claimscreen" && go.name != "MenuComplete")
+                            if (topPopup.name != "MenuSettings" && topPopup.name != "Claimscreen" && topPopup.name != "MenuComplete")
                             {
-                                go.gameObject.SetActive(false);
+                                topPopup.gameObject.SetActive(false);
                             }
 
-                            switch (go.name)
+                            switch (topPopup.name)
                             {
                                 // Closing LiveShop or MenuPlay also hides BoostTutorial, if it is
                                 // showing, so the tutorial does not stay over the map.
@@ -305,7 +302,7 @@ namespace InitScriptName
                             }
                         }
                     }
-                    else if(goList.Count == 0)
+                    else if(uiPopups.Count == 0)
                     {
                         GameObject.Find("Canvas").transform.Find("Loading").gameObject.SetActive(true);
                         SceneManager.LoadScene("menu");
@@ -421,7 +418,7 @@ namespace InitScriptName
         }
         public void SpendLife(int count)
         {            
-            // Lives are taken only while the count is positive. The guard does not compare count
+            // Lives are taken only while Lifes is positive. The guard does not compare count
             // with Lifes, so spending 2 with 1 life stores -1.
             if (Lifes > 0)
             {
@@ -465,9 +462,9 @@ namespace InitScriptName
             }
             if (SceneManager.GetActiveScene().name == "game")
             {
-                // Value 0 is the five-balls booster. Its "+5" animation plays only when a stored
+                // The five-balls booster's "+5" animation plays only when a stored
                 // count exists.
-                if ((int) boostType == 0)
+                if (boostType == BoostType.FiveBallsBoost)
                 {
                     if (PlayerPrefs.GetInt("" + BoostType.FiveBallsBoost) > 0)
                     {
@@ -522,7 +519,7 @@ namespace InitScriptName
 
         /// <summary>
         /// Applies a booster during play. Non-zero types are handed to the ball currently in the
-        /// catapult. Type 0 is applied immediately instead.
+        /// catapult. FiveBallsBoost is applied immediately instead.
         /// </summary>
         public void SpendBoost(BoostType boostType)
         {
@@ -530,11 +527,11 @@ namespace InitScriptName
             // again because that booster has no pending ball.
             InitScript.Instance.BoostActivated = true;
 
-            if ((int) boostType != 0)
+            if (boostType != BoostType.FiveBallsBoost)
             {
                 mainscript.Instance.boxCatapult.GetComponent<Grid>().Busy.GetComponent<ball>().SetBoost(boostType);
             }
-            else if ((int) boostType == 0)
+            else if (boostType == BoostType.FiveBallsBoost)
             {
                 // Five-balls gives 5 extra shots. Its stored count is reset to 0, not decremented,
                 // and its HUD button is hidden.
@@ -731,13 +728,13 @@ namespace InitScriptName
             // "OpenLevel_reward", leaving "OpenLevel" unchanged.
             if (PlayerPrefs.GetInt("RewadLevels") == 5)
             {
-                GameObject LiveShop = null;
+                GameObject openPanel = null;
                 if (GameObject.FindWithTag("UI") != null)
                 {
-                    LiveShop = GameObject.FindWithTag("UI");
+                    openPanel = GameObject.FindWithTag("UI");
                 }
 
-                if (LiveShop == null)
+                if (openPanel == null)
                 {
                     GameObject.Find("Canvas").transform.Find("MenuPlay").gameObject.SetActive(true);
                    PlayerPrefs.SetInt("OpenLevel_reward", args.Number);
@@ -748,12 +745,12 @@ namespace InitScriptName
             }
             else
             {
-                GameObject LiveShop = null;
+                GameObject openPanel = null;
                 if (GameObject.FindWithTag("UI") != null)
                 {
-                    LiveShop = GameObject.FindWithTag("UI");
+                    openPanel = GameObject.FindWithTag("UI");
                 }
-                if (LiveShop == null)
+                if (openPanel == null)
                 {
                     GameObject.Find("Canvas").transform.Find("MenuPlay").gameObject.SetActive(true);
                     // On the normal map, opening a level leaves reward mode by resetting
@@ -888,7 +885,7 @@ namespace InitScriptName
 
             LevelsMap.LevelSelected -= OnLevelClicked;
             
-            // Unlike pause and quit, every timer is written here, including zero values.
+            // Unlike pause and quit, every timer is written here, whatever its value.
             PlayerPrefs.SetFloat("RestLifeTimer", RestLifeTimer);
             PlayerPrefs.SetFloat("RestLifeTimer2", RestLifeTimer2);
             PlayerPrefs.SetFloat("RestLifeTimer3", RestLifeTimer3);
@@ -908,8 +905,7 @@ namespace InitScriptName
             var openLevel = PlayerPrefs.GetInt("OpenLevel");
             // The analytics event reports the gem balance under the "TOTAL STARS" key, with the
             // last opened normal-map level as the level id.
-            var disps = new Dictionary<string, object>() {{"TOTAL STARS", Gems},};
-            AnalyticsEvent.LevelQuit(openLevel, "Level", disps);
+            AnalyticsEvent.LevelQuit(openLevel, "Level", new Dictionary<string, object>() {{"TOTAL STARS", Gems},});
 
             PlayerPrefs.SetInt("LifesUnlimited", LifesUnlimited);
             PlayerPrefs.SetFloat("TotalTimeForRestLife", LIFESAddUnlimited.TotalTimeForRestLife);
