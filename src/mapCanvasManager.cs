@@ -404,7 +404,7 @@ public class mapCanvasManager : MonoBehaviour
 
     void restTimer()
     {
-        // 129600 is written here as a plain number; it is not converted.
+        // 129600 seconds are 36 hours.
         InitScriptName.InitScript.RestLifeTimer4 = 129600;
     }
 

@@ -68,8 +68,8 @@ public class newBoost : MonoBehaviour
         // A missing key reads as 0, which matches none of the session counts below and so falls
         // through to Next().
         SessionCount = PlayerPrefs.GetInt("Session");
-        // The +1 applies only to this field. The milestone switch and the checks in WitFunc read
-        // the raw saved value instead.
+        // The +1 applies only to this field. The milestone switch and the checks in
+        // ShowNextAfterDelay read the raw saved value instead.
         lastOpenedLevel = PlayerPrefs.GetInt("lastOpenedLevel") + 1;
 
         // In the "game" scene this only fills in the booster panel and never calls Next(). In any
@@ -821,7 +821,7 @@ public class newBoost : MonoBehaviour
     }
     /// <summary>
     /// Shows the loading panel, stores the level to open and starts the delayed hand-off in
-    /// WitFunc. The target key depends on "RewadLevels". A value of 5 stores into
+    /// ShowNextAfterDelay. The target key depends on "RewadLevels". A value of 5 stores into
     /// "OpenLevel_reward", and any other value (including unset) stores into "OpenLevel". The key
     /// name is spelled "RewadLevels" and must be matched exactly by whatever writes it.
     /// </summary>
@@ -842,7 +842,7 @@ public class newBoost : MonoBehaviour
         }
         // The coroutine runs on this component, so it stops if this object is disabled or
         // destroyed before the wait ends.
-        StartCoroutine(WitFunc());
+        StartCoroutine(ShowNextAfterDelay());
 
     }
 
@@ -863,7 +863,7 @@ public class newBoost : MonoBehaviour
     /// final-levels or new-levels popup. Without a LevelUnlockManager it runs the chest check with
     /// no level limit.
     /// </summary>
-    IEnumerator WitFunc()
+    IEnumerator ShowNextAfterDelay()
     {
 
         // Moves this panel to x = 300 before waiting.
@@ -884,13 +884,13 @@ public class newBoost : MonoBehaviour
                 // coroutine without opening anything.
                 if (PlayerPrefs.GetInt("MenuPlayOpen") == 5)
                 {
-                    GameObject go = null;
+                    GameObject openPanel = null;
 
                     // Any active object tagged "UI" means another panel is up, so nothing is
                     // opened over it.
                     if (GameObject.FindWithTag("UI") != null)
                     {
-                        go = GameObject.FindWithTag("UI");
+                        openPanel = GameObject.FindWithTag("UI");
 
                     }
 
@@ -900,19 +900,19 @@ public class newBoost : MonoBehaviour
 
                     // The repeated "MenuPlayOpen" test always passes here, because the enclosing
                     // branch already required it.
-                    if (go == null && PlayerPrefs.GetInt("MenuPlayOpen") == 5)
+                    if (openPanel == null && PlayerPrefs.GetInt("MenuPlayOpen") == 5)
                     {
-                        GameObject obj = null;
+                        GameObject chest = null;
 
                         if (GameObject.FindWithTag("Chest") != null)
                         {
-                            obj = GameObject.FindWithTag("Chest");
+                            chest = GameObject.FindWithTag("Chest");
 
                         }
                         // With no chest on the map, MenuPlay opens and the flag is cleared, so the
                         // next call does not open it again. The chest path below never clears the
                         // flag.
-                        if (obj == null)
+                        if (chest == null)
                         {
                             GameObject.Find("Canvas").transform.Find("MenuPlay").gameObject.SetActive(true);
                             PlayerPrefs.SetInt("MenuPlayOpen", 0);
@@ -926,13 +926,13 @@ public class newBoost : MonoBehaviour
                             // characters, and only one or two digits are supported. Example: a
                             // six-character name ending in '7' gives "7", and a seven-character
                             // name ending in "12" gives "12".
-                            if (obj.name.Length == 6)
+                            if (chest.name.Length == 6)
                             {
-                                chestNumber = (obj.name[5]).ToString();
+                                chestNumber = (chest.name[5]).ToString();
                             }
-                            else if (obj.name.Length == 7)
+                            else if (chest.name.Length == 7)
                             {
-                                chestNumber = (obj.name[5]).ToString() + "" + (obj.name[6]).ToString();
+                                chestNumber = (chest.name[5]).ToString() + "" + (chest.name[6]).ToString();
                             }
 
 
@@ -942,12 +942,12 @@ public class newBoost : MonoBehaviour
 
                             // Int32.Parse throws a FormatException if those characters are not
                             // digits. The exception ends the coroutine without showing anything.
-                            int l = Int32.Parse(chestNumber);
-                            // Chest numbers are 1-based, so chest l reads entry l - 1. For chest
+                            int chestIndex = Int32.Parse(chestNumber);
+                            // Chest numbers are 1-based, so chest N reads entry N - 1. For chest
                             // 3, that is the level at index 2. MenuPlay opens unless the saved
                             // level equals that chest's level; on that level the chest is left in
                             // front.
-                            if (PlayerPrefs.GetInt("lastOpenedLevel") != (int)MapScreen.chestOpenLevel.GetValue(l - 1))
+                            if (PlayerPrefs.GetInt("lastOpenedLevel") != (int)MapScreen.chestOpenLevel.GetValue(chestIndex - 1))
                             {
                                 GameObject.Find("Canvas").transform.Find("MenuPlay").gameObject.SetActive(true);
 
@@ -965,11 +965,11 @@ public class newBoost : MonoBehaviour
             {
                 // Reached at or past the last level. No check of "MenuPlayOpen" applies on this
                 // path.
-                GameObject go = null;
+                GameObject openPanel = null;
 
                 if (GameObject.FindWithTag("UI") != null)
                 {
-                    go = GameObject.FindWithTag("UI");
+                    openPanel = GameObject.FindWithTag("UI");
 
                 }
 
@@ -978,7 +978,7 @@ public class newBoost : MonoBehaviour
                 // when no "UI"-tagged panel is active.
                 if (LevelUnlockManager.instance.isDateReached()) // final level 
                 {
-                    if (go == null)
+                    if (openPanel == null)
                     {
                         LevelUnlockManager.instance.activatePopup(); // unlock final levels popup
                     }
@@ -1010,11 +1010,11 @@ public class newBoost : MonoBehaviour
 
             // Without a LevelUnlockManager there is no total-level limit. Only the chest check is
             // made, with the same rules as above.
-            GameObject go = null;
+            GameObject openPanel = null;
 
             if (GameObject.FindWithTag("UI") != null)
             {
-                go = GameObject.FindWithTag("UI");
+                openPanel = GameObject.FindWithTag("UI");
 
             }
 
@@ -1023,16 +1023,16 @@ public class newBoost : MonoBehaviour
 
 
             // Opens nothing while another "UI" panel is active or while "MenuPlayOpen" is not 5.
-            if (go == null && PlayerPrefs.GetInt("MenuPlayOpen") == 5)
+            if (openPanel == null && PlayerPrefs.GetInt("MenuPlayOpen") == 5)
             {
-                GameObject obj = null;
+                GameObject chest = null;
 
                 if (GameObject.FindWithTag("Chest") != null)
                 {
-                    obj = GameObject.FindWithTag("Chest");
+                    chest = GameObject.FindWithTag("Chest");
 
                 }
-                if (obj == null)
+                if (chest == null)
                 {
                     GameObject.Find("Canvas").transform.Find("MenuPlay").gameObject.SetActive(true);
                     PlayerPrefs.SetInt("MenuPlayOpen", 0);
@@ -1044,18 +1044,18 @@ public class newBoost : MonoBehaviour
 
                     // Same name-to-number rule as above: the one or two characters after the first
                     // five.
-                    if (obj.name.Length == 6)
+                    if (chest.name.Length == 6)
                     {
-                        chestNumber = (obj.name[5]).ToString();
+                        chestNumber = (chest.name[5]).ToString();
                     }
-                    else if (obj.name.Length == 7)
+                    else if (chest.name.Length == 7)
                     {
-                        chestNumber = (obj.name[5]).ToString() + "" + (obj.name[6]).ToString();
+                        chestNumber = (chest.name[5]).ToString() + "" + (chest.name[6]).ToString();
                     }
                     // Parses as before and throws a FormatException on non-digit characters. Chest
-                    // numbering is 1-based, so the value looked up is entry l - 1.
-                    int l = Int32.Parse(chestNumber);
-                    if (PlayerPrefs.GetInt("lastOpenedLevel") != (int)MapScreen.chestOpenLevel.GetValue(l - 1))
+                    // numbering is 1-based, so the value looked up is entry chestIndex - 1.
+                    int chestIndex = Int32.Parse(chestNumber);
+                    if (PlayerPrefs.GetInt("lastOpenedLevel") != (int)MapScreen.chestOpenLevel.GetValue(chestIndex - 1))
                     {
                         GameObject.Find("Canvas").transform.Find("MenuPlay").gameObject.SetActive(true);
 
