@@ -121,13 +121,13 @@ public class ChestMap : MonoBehaviour
     /// </summary>
     void OnMouseDown()
     {
-        GameObject obj = null;
+        GameObject openPopup = null;
 
         if (GameObject.FindWithTag("UI") != null)
         {
-            obj = GameObject.FindWithTag("UI");
+            openPopup = GameObject.FindWithTag("UI");
         }
-        if (obj == null)
+        if (openPopup == null)
         {
 
             // The click sound plays before the screen opens. SoundBase.Instance must be set and
@@ -162,12 +162,12 @@ public class ChestMap : MonoBehaviour
         // The chest lights up when any entry in MapScreen.chestOpenLevel equals lastOpenedLevel.
         // The check doesn't use this chest's name or claimlevel. This method only turns the
         // Animator and arrow on; nothing here turns them back off.
-        foreach (int key in MapScreen.chestOpenLevel)
+        foreach (int openLevel in MapScreen.chestOpenLevel)
         {
 
             // With no saved progress GetInt returns 0, so the chest only lights up then if the
             // list holds 0.
-            if (PlayerPrefs.GetInt("lastOpenedLevel") == key)
+            if (PlayerPrefs.GetInt("lastOpenedLevel") == openLevel)
             {
                 // An Animator must be on the chest object itself; otherwise GetComponent returns
                 // null and this line throws.
@@ -603,8 +603,7 @@ public class ChestMap : MonoBehaviour
                 {
                     claimScreen.gameObject.SetActive(true);
                     // Here the paired rewards are reward1 slot 1 and reward2 slot 2, so those two
-                    // are the ones labelled and positioned. The other paired chests use slots 2
-                    // and 3.
+                    // are the ones labelled and positioned, as in Chest27, Chest38 and Chest54.
                     claimScreen.GetComponent<ChestGift>().OpenChestGift(22, 1, 2, 1, 1);
                 }
                 else
@@ -1473,52 +1472,52 @@ public class ChestMap : MonoBehaviour
     /// level 16." The saved value must match one of these English language names exactly. An int is
     /// appended with no group separators, so level 2801 prints as "2801" in every language.
     /// </summary>
-    void TextLocalization(int leveltext)
+    void TextLocalization(int level)
     {
 
         switch (PlayerPrefs.GetString("GameLanguage"))
         {
             // The number comes first here: level 16 gives "16. seviyeyi tamamla, hediyeni al".
             case "Turkish":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = leveltext + ". seviyeyi tamamla, hediyeni al";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = level + ". seviyeyi tamamla, hediyeni al";
                 break;
             case "Chinese":
                 // The number is set in the middle of the sentence. The spaces around it are part
                 // of the literal text.
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "要领取您的礼物，请完成第 " + leveltext + " 关。";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "要领取您的礼物，请完成第 " + level + " 关。";
                 break;
             case "French":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Pour obtenir votre cadeau, finissez le niveau " + leveltext + ".";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Pour obtenir votre cadeau, finissez le niveau " + level + ".";
                 break;
             case "Spanish":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Para que ganes tu regalo, completa el nivel " + leveltext + ".";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Para que ganes tu regalo, completa el nivel " + level + ".";
                 break;
             case "Japanese":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "レベル " + leveltext + " を完了してギフトを受け取ってください。";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "レベル " + level + " を完了してギフトを受け取ってください。";
                 break;
             case "Portuguese":
                 // This text ends with a trailing space, as the Korean and Russian ones also do. It
                 // is part of what the label shows.
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Conclua o nível " + leveltext + " para pegar seu presente. ";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Conclua o nível " + level + " para pegar seu presente. ";
                 break;
             case "Korean":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "선물을 받으려면 " + leveltext + " 레벨을 완료하세요. ";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "선물을 받으려면 " + level + " 레벨을 완료하세요. ";
                 break;
             case "Russian":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Чтобы получить подарок, пройди уровень " + leveltext + ". ";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Чтобы получить подарок, пройди уровень " + level + ". ";
                 break;
             case "Arabic":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "للحصول على هديتك، استكمل المستوى " + leveltext + ".";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "للحصول على هديتك، استكمل المستوى " + level + ".";
                 break;
             case "German":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Schließe Level " + leveltext + " ab, um dein Geschenk zu erhalten.";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Schließe Level " + level + " ab, um dein Geschenk zu erhalten.";
                 break;
             case "Italian":
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Per prendere il tuo regalo, completa il livello " + leveltext + ".";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "Per prendere il tuo regalo, completa il livello " + level + ".";
                 break;
             case "English":
                 // English text; level 9 gives "To take your gift, complete level 9."
-                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "To take your gift, complete level " + leveltext + ".";
+                GiftScreen.transform.Find("Image").transform.Find("Label").GetComponent<UnityEngine.UI.Text>().text = "To take your gift, complete level " + level + ".";
                 break;
 
             // A missing or unlisted language leaves the label unchanged. Because GiftScreen is
