@@ -9,7 +9,7 @@ using UnityEngine.Purchasing;
 public class RewardManager: MonoBehaviour
 {
   
-    private bool buttonPress;
+    private bool packGranted;
     bool WaitForPickupFriends;
     bool WaitForAksFriends;
     public int lastOpenedLevel;
@@ -41,7 +41,7 @@ public class RewardManager: MonoBehaviour
         rewardLevels=PlayerPrefs.GetInt("OpenLevel_reward");
          // This guard lets getRewardGameGifts grant at most one pack per lifetime of this
          // component. Only Start resets it.
-         buttonPress = false;
+         packGranted = false;
     }
 
     // Update is called once per frame
@@ -102,9 +102,9 @@ public class RewardManager: MonoBehaviour
     public IEnumerator ShootStar()
     {
         InitScriptName.InitScript.Instance.AddGems(1);
-        Text Starscores = GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("GemsEnd").GetComponent<Text>();
+        Text gemsEndText = GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("GemsEnd").GetComponent<Text>();
         SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.hit);
-        Starscores.text = InitScriptName.InitScript.Gems.ToString();
+        gemsEndText.text = InitScriptName.InitScript.Gems.ToString();
         GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("Image").gameObject.GetComponent<Animation>().Play("star_animation");
         yield return new WaitForSeconds(0.6f);
     }
@@ -126,11 +126,11 @@ public class RewardManager: MonoBehaviour
 
         
 
-        Text Starscores;
-        Starscores=GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("GemsEnd").GetComponent<Text>();
+        Text gemsEndText;
+        gemsEndText=GameObject.Find("Canvas").transform.Find("MenuComplete").transform.Find("Gems").transform.Find("GemsEnd").GetComponent<Text>();
         // The counter starts from the stored "Gems" value and counts up one per new star, so the
         // label ends at the stored value plus the new stars.
-        int starEnd = PlayerPrefs.GetInt("Gems");
+        int shownGems = PlayerPrefs.GetInt("Gems");
         // Star objects are named "Star1".."StarN" under this menu's "Image". Each appears 0.2 s
         // apart, with a hit sound after the wait.
         for (int i = 1; i <= mainscript.Instance.stars; i++)
@@ -148,14 +148,14 @@ public class RewardManager: MonoBehaviour
 		{
 			for (int i = 1; i <= starScore; i++)
 			{
-			    starEnd++;
-				Starscores.text = starEnd.ToString();
+			    shownGems++;
+				gemsEndText.text = shownGems.ToString();
 				SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.hit);
                 star.Play("star_animation");
                 yield return new WaitForSeconds(0.6f);
             }
 		}
-        Starscores.text = starEnd.ToString();
+        gemsEndText.text = shownGems.ToString();
 
 	}
 
@@ -239,7 +239,7 @@ public class RewardManager: MonoBehaviour
         }
         else if(gameObject.name == "RemoveAdsShop")
         {
-            // RemoveAdsShop reopens the level-complete menu only during play, not while paused.
+            // RemoveAdsShop reopens the level-complete menu only in the game scene, not while paused.
             if(SceneManager.GetActiveScene().name == "game" && GamePlay.Instance.GameStatus != GameState.Pause)
             {
                 GameObject.Find("Canvas").transform.Find("MenuComplete").gameObject.SetActive(true);
@@ -274,8 +274,7 @@ public class RewardManager: MonoBehaviour
             // panel closes.
             if (SceneManager.GetActiveScene().name != "game")
             {
-                GameObject levels = GameObject.Find("LevelsMap").transform.Find("Levels").gameObject;
-                levels.SetActive(true);
+                GameObject.Find("LevelsMap").transform.Find("Levels").gameObject.SetActive(true);
             }
         }
 
@@ -403,9 +402,9 @@ public class RewardManager: MonoBehaviour
     public void getRewardGameGifts()
     {
     
-        if (buttonPress == false)
+        if (packGranted == false)
         {
-            buttonPress = true;
+            packGranted = true;
             // The first argument of rewardedGameWin is always 0. The third and fourth match the
             // fire-ball and colour-ball counts added to PlayerPrefs in each case.
             switch (PlayerPrefs.GetInt("RG_number"))
@@ -770,12 +769,8 @@ public class RewardManager: MonoBehaviour
     {
         SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
         GameObject.Find("Canvas").transform.Find("MenuSettings").gameObject.SetActive(true);
-        Text appVesion;
-        appVesion = GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("Version").GetComponent<Text>();
-        appVesion.text = "V "+Application.version.ToString();
-        Text userIdText;
-        userIdText = GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("PlayfabId").GetComponent<Text>();
-        userIdText.text = "User Id :  "+PlayerPrefs.GetString("playfabid");
+        GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("Version").GetComponent<Text>().text = "V "+Application.version;
+        GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("PlayfabId").GetComponent<Text>().text = "User Id :  "+PlayerPrefs.GetString("playfabid");
     }
 
     public void ContinueSettings(GameObject menuSettings)
@@ -807,12 +802,8 @@ public class RewardManager: MonoBehaviour
                 SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);
                 menuSettings.SetActive(true);
                 GamePlay.Instance.GameStatus = GameState.Pause;
-                Text appVesion;
-                appVesion = GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("Version").GetComponent<Text>();
-                appVesion.text = "V " + Application.version.ToString();
-                Text userIdText;
-                userIdText = GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("PlayfabId").GetComponent<Text>();
-                userIdText.text = "User Id :  " + PlayerPrefs.GetString("playfabid");
+                GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("Version").GetComponent<Text>().text = "V " + Application.version;
+                GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("PlayfabId").GetComponent<Text>().text = "User Id :  " + PlayerPrefs.GetString("playfabid");
             }
             else
             {
@@ -850,12 +841,8 @@ public class RewardManager: MonoBehaviour
             {
                 GameObject.Find("Canvas").transform.Find("GemsShop").gameObject.SetActive(false);
             }
-            Text appVesion;
-            appVesion = GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("Version").GetComponent<Text>();
-            appVesion.text = "V " + Application.version.ToString();
-            Text userIdText;
-            userIdText = GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("PlayfabId").GetComponent<Text>();
-            userIdText.text = "User Id :  " + PlayerPrefs.GetString("playfabid");
+            GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("Version").GetComponent<Text>().text = "V " + Application.version;
+            GameObject.Find("Canvas").transform.Find("MenuSettings").transform.Find("Image").transform.Find("Support").transform.Find("PlayfabId").GetComponent<Text>().text = "User Id :  " + PlayerPrefs.GetString("playfabid");
         }
         else
         {
