@@ -159,13 +159,13 @@ public partial class AccountManager : MonoBehaviour
                 continue;
             }
             string friendId = friend.FacebookInfo.FacebookId;
-            var asks = requests.Find(r => FromId(r) == friendId && (string)r["action_type"] == "ASKFOR");
+            var ask = requests.Find(r => FromId(r) == friendId && (string)r["action_type"] == "ASKFOR");
             var gift = requests.Find(r => FromId(r) == friendId && (string)r["action_type"] == "SEND");
             LifeRequests.Add(new LifeRequest
             {
                 FacebookInfo = friend.FacebookInfo,
-                RequestId = asks != null ? (string)asks["id"] : null,
-                RequestType = asks != null ? EMessageMode.Request : EMessageMode.None
+                RequestId = ask != null ? (string)ask["id"] : null,
+                RequestType = ask != null ? EMessageMode.Request : EMessageMode.None
             });
             var mine = new LifeRequest { FacebookInfo = friend.FacebookInfo, RequestType = EMessageMode.None };
             if (gift != null)

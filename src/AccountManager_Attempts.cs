@@ -17,7 +17,7 @@ public partial class AccountManager
     /// <summary>
     /// Represents a single Log In attempt.
     /// Goes through the following steps:
-    ///     1) logsIntoFacebook in FacebookManager.
+    ///     1) needs Facebook to be logged in already.
     ///     2) sees if facebook player has playfab account logs in if true and if not creates playfab account and logs in.
     ///     3) retrieves all user data from the cloud.
     /// </summary>

@@ -103,8 +103,7 @@ public class AdmostStart : MonoBehaviour
 		af_inters_parameters.Add(AFInAppEvents.QUANTITY, "0");
 		AppsFlyer.trackRichEvent("ads show", af_inters_parameters);
 
-		var eventAds = new AdjustEvent("ADJUST_INTERSTITIAL_EVENT_TOKEN");
-		Adjust.trackEvent(eventAds);
+		Adjust.trackEvent(new AdjustEvent("ADJUST_INTERSTITIAL_EVENT_TOKEN"));
 
 		//---------------unity analytics
 
@@ -156,13 +155,11 @@ public class AdmostStart : MonoBehaviour
 		// RewardedVideoAwards holds the reward id chosen by the screen that requested the video.
 		// Id 4 means the daily rewards wheel, whose loading overlay is hidden once the video
 		// shows.
-		int id = PlayerPrefs.GetInt("RewardedVideoAwards");	
-		if (id == 4){
+		if (PlayerPrefs.GetInt("RewardedVideoAwards") == 4){
 		GameObject.Find("Canvas").transform.Find("DailyRewardsPopup").transform.Find("Loading").gameObject.SetActive(false);
 		}
 		Debug.Log ("<AMRSDK> OnVideoShow");
-		int level_Index1 = PlayerPrefs.GetInt("lastOpenedLevel");
-		LogADSEvent ("RewardedShow", 1, 0, level_Index1, 1);
+		LogADSEvent ("RewardedShow", 1, 0, PlayerPrefs.GetInt("lastOpenedLevel"), 1);
 
 		
 		var af_rewards_parameters = new Dictionary<string, string>();
@@ -172,8 +169,7 @@ public class AdmostStart : MonoBehaviour
 		AppsFlyer.trackRichEvent("rewarded show", af_rewards_parameters);
 
 		
-		var eventRws = new AdjustEvent("ADJUST_REWARDED_EVENT_TOKEN");
-		Adjust.trackEvent(eventRws);
+		Adjust.trackEvent(new AdjustEvent("ADJUST_REWARDED_EVENT_TOKEN"));
 	}
 	
 	public void OnVideoDismiss ()
@@ -278,9 +274,9 @@ public class AdmostStart : MonoBehaviour
 
 					break;
 			case 6:
-				RewardManager animationManager = GameObject.Find("Canvas").transform.Find("MenuComplete").GetComponent<RewardManager>();
-				animationManager.rewardedEvent = true;
-				animationManager.StartCoroutine(animationManager.ShootStar());
+				RewardManager rewardManager = GameObject.Find("Canvas").transform.Find("MenuComplete").GetComponent<RewardManager>();
+				rewardManager.rewardedEvent = true;
+				rewardManager.StartCoroutine(rewardManager.ShootStar());
 				break;
 			case 7:
 				ChestGift chestGift = GameObject.Find("Canvas").transform.Find("Claimscreen").GetComponent<ChestGift>();
@@ -313,8 +309,7 @@ public class AdmostStart : MonoBehaviour
 	{
 		rewardedStatus = RewardedState.Fail;
 
-		int id = PlayerPrefs.GetInt("RewardedVideoAwards");	
-		if (id == 4){
+		if (PlayerPrefs.GetInt("RewardedVideoAwards") == 4){
 		GameObject.Find("Canvas").transform.Find("DailyRewardsPopup").transform.Find("Loading").gameObject.SetActive(false);
 		}
 		

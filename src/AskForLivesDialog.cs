@@ -91,7 +91,7 @@ public class AskForLivesDialog : MonoBehaviour
 		}
 		
 		// get all ui elements
-		List<LifeRequestData> gifts = 
+		List<LifeRequestData> askableRows = 
 			_askForParent.GetComponentsInChildren<LifeRequestData>()
 				.ToList().FindAll(x => x.LifeRequest.RequestType == EMessageMode.None);
 
@@ -99,7 +99,7 @@ public class AskForLivesDialog : MonoBehaviour
 		// lookup.
 		GameObject noMessagesBox = GameObject.Find("Canvas").transform.Find("AskForLives").transform.Find("Image").transform.Find(
 			"NoMessagesBox").gameObject;
-		if (gifts.Count == 0)
+		if (askableRows.Count == 0)
 		{
 			_askForAllToggle.interactable = false;
 			noMessagesBox.SetActive(true);
@@ -172,9 +172,9 @@ public class AskForLivesDialog : MonoBehaviour
 		askForElement.transform.localScale = Vector3.one;
 	}
 
-	private void AddProfileImage(LifeRequestData giftData, Texture texture)
+	private void AddProfileImage(LifeRequestData askForData, Texture texture)
 	{
-		giftData.ProfileImage.texture = texture;
+		askForData.ProfileImage.texture = texture;
 	}
 
     /// <summary>
@@ -183,8 +183,7 @@ public class AskForLivesDialog : MonoBehaviour
     /// </summary>
     public void OnAskForAllToggleClicked()
 	{
-		bool isToggled = _askForAllToggle.isOn;
-		if (isToggled)
+		if (_askForAllToggle.isOn)
 		{
 			_askForLifeIdArray.Clear();
 			foreach (Transform child in _askForParent)
@@ -240,13 +239,13 @@ public class AskForLivesDialog : MonoBehaviour
 				_askForLifeIdArray.Add(lifeRequestData.LifeRequest.FacebookInfo.FacebookId);
 			}
 			
-			List<LifeRequestData> gifts = 
+			List<LifeRequestData> askableRows = 
 				_askForParent.GetComponentsInChildren<LifeRequestData>()
 					.ToList().FindAll(x => x.LifeRequest.RequestType == EMessageMode.None);
 
 			// When every askable row is selected, select-all turns on to match; SetValue is used
 			// so its click handler does not run again.
-			if (_askForLifeIdArray.Count == gifts.Count)
+			if (_askForLifeIdArray.Count == askableRows.Count)
 			{
 				_askForAllToggle.SetValue(true);
 			}
@@ -306,7 +305,7 @@ public class AskForLivesDialog : MonoBehaviour
 				// list is rebuilt.
 				foreach (Transform child in _askForParent)
 				{
-					LifeRequestData data = (LifeRequestData)child.GetComponent<LifeRequestData>();
+					LifeRequestData data = child.GetComponent<LifeRequestData>();
 					if (_askForLifeIdArray.Contains(data.LifeRequest.FacebookInfo.FacebookId))
 					{
 						data.LifeRequest.RequestType = EMessageMode.AskFor;
@@ -320,11 +319,11 @@ public class AskForLivesDialog : MonoBehaviour
 					_askForAllToggle.SetValue(false);
 				}
 
-				List<LifeRequestData> gifts =
+				List<LifeRequestData> askableRows =
 					_askForParent.GetComponentsInChildren<LifeRequestData>()
 						.ToList().FindAll(x => x.LifeRequest.RequestType == EMessageMode.None);;
 
-				if (gifts.Count == 0)
+				if (askableRows.Count == 0)
 				{
 					_askForAllToggle.interactable = false;
 				}

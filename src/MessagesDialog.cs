@@ -154,11 +154,11 @@ public class MessagesDialog : MonoBehaviour
             {
                 if (friendInfo != null && friendInfo.FacebookInfo != null && !string.IsNullOrEmpty(friendInfo.FacebookInfo.FacebookId))
                 {
-                    LifeRequest lifeRequestReceive = AccountManager.Instance.LifeRequests.Find((LifeRequest x) => {return x.FacebookInfo.FacebookId == friendInfo.FacebookInfo.FacebookId;});
-                    ParseRequestToMessage(lifeRequestReceive);
+                    LifeRequest friendLifeRequest = AccountManager.Instance.LifeRequests.Find((LifeRequest x) => {return x.FacebookInfo.FacebookId == friendInfo.FacebookInfo.FacebookId;});
+                    ParseRequestToMessage(friendLifeRequest);
 
-                    LifeRequest lifeRequestRequest = AccountManager.Instance.MyLifeRequests.Find((LifeRequest x) => {return x.FacebookInfo.FacebookId == friendInfo.FacebookInfo.FacebookId;});
-                    ParseRequestToMessage(lifeRequestRequest);
+                    LifeRequest myLifeRequest = AccountManager.Instance.MyLifeRequests.Find((LifeRequest x) => {return x.FacebookInfo.FacebookId == friendInfo.FacebookInfo.FacebookId;});
+                    ParseRequestToMessage(myLifeRequest);
                 }
             }
         }
@@ -325,8 +325,7 @@ public class MessagesDialog : MonoBehaviour
     /// </summary>
     public void OnRequestAllToggleClicked()
     {
-        bool isToggled = _requestAllToggle.isOn;
-        if (isToggled)
+        if (_requestAllToggle.isOn)
         {
             _requestFriendIdArray.Clear();
 
@@ -402,8 +401,7 @@ public class MessagesDialog : MonoBehaviour
 
     public void OnReceiveAllToggleClicked()
     {
-        bool isToggled = _receiveAllToggle.isOn;
-        if (isToggled)
+        if (_receiveAllToggle.isOn)
         {
             _receiveFriendIdArray.Clear();
 
@@ -491,7 +489,7 @@ public class MessagesDialog : MonoBehaviour
                 if (result.To == null) return;
                 // Rows are gathered when the callback runs, not when the request is sent, so rows
                 // destroyed in the meantime are not matched.
-                List<LifeRequestData> _requestDataList = _requestParent.GetComponentsInChildren<LifeRequestData>().ToList();
+                List<LifeRequestData> requestDataList = _requestParent.GetComponentsInChildren<LifeRequestData>().ToList();
 
                 foreach (string fbId in result.To)
                 {
@@ -499,9 +497,9 @@ public class MessagesDialog : MonoBehaviour
                     // entry are skipped, and their rows stay in place.
                     LifeRequest lifeRequest = AccountManager.Instance.LifeRequests.Find((LifeRequest x) => {return x.FacebookInfo.FacebookId == fbId;});
                     
-                    if (lifeRequest != null && _requestDataList != null)
+                    if (lifeRequest != null && requestDataList != null)
                     {
-                        LifeRequestData lifeRequestData = _requestDataList.Find((LifeRequestData x) => {return x.LifeRequest == lifeRequest;});
+                        LifeRequestData lifeRequestData = requestDataList.Find((LifeRequestData x) => {return x.LifeRequest == lifeRequest;});
                         if (lifeRequestData != null)
                         {
                             // DestroyImmediate is used rather than Destroy so the row no longer
@@ -527,12 +525,12 @@ public class MessagesDialog : MonoBehaviour
 
                 // Only rows whose type is still Request count. This decides the badge and whether
                 // "all" can be used.
-                var hasRequests = _requestParent.GetComponentsInChildren<LifeRequestData>().ToList().FindAll((LifeRequestData x ) => 
+                var remainingRequestRows = _requestParent.GetComponentsInChildren<LifeRequestData>().ToList().FindAll((LifeRequestData x ) => 
                 { 
                     return x.LifeRequest.RequestType == EMessageMode.Request;
                 });
                 
-                if (hasRequests.Count == 0)
+                if (remainingRequestRows.Count == 0)
                 {
                     _requestAllToggle.interactable = false;
                     _haveRequestMessage.gameObject.SetActive(false);
@@ -573,16 +571,16 @@ public class MessagesDialog : MonoBehaviour
     public void OnAcceptButtonClicked()
     {
         Dictionary<string, string> facebookIdRequestIdDictionary = AccountManager.Instance.GetLocalRequests();
-        List<LifeRequestData> _requestDataList = _receiveParent.GetComponentsInChildren<LifeRequestData>().ToList();
+        List<LifeRequestData> receiveDataList = _receiveParent.GetComponentsInChildren<LifeRequestData>().ToList();
 
         foreach (string fbId in _receiveFriendIdArray)
         {
             LifeRequest lifeRequest = AccountManager.Instance.MyLifeRequests.Find((LifeRequest x) => {return x.FacebookInfo.FacebookId == fbId;});
                 
-            if (lifeRequest != null && _requestDataList != null)
+            if (lifeRequest != null && receiveDataList != null)
             {
                 InitScript.Instance.AddLife(1);
-                LifeRequestData lifeRequestData = _requestDataList.Find((LifeRequestData x) => {return x.LifeRequest == lifeRequest;});
+                LifeRequestData lifeRequestData = receiveDataList.Find((LifeRequestData x) => {return x.LifeRequest == lifeRequest;});
                 if (lifeRequestData != null)
                 {
                     // The coroutine is started with the row before the row is destroyed, so it is
@@ -612,12 +610,12 @@ public class MessagesDialog : MonoBehaviour
             _receiveAllToggle.SetValue(false);
         }
 
-        var hasRequests = _receiveParent.GetComponentsInChildren<LifeRequestData>().ToList().FindAll((LifeRequestData x ) => 
+        var remainingReceiveRows = _receiveParent.GetComponentsInChildren<LifeRequestData>().ToList().FindAll((LifeRequestData x ) => 
         { 
             return x.LifeRequest.RequestType == EMessageMode.Receive;
         });
                 
-        if (hasRequests.Count == 0)
+        if (remainingReceiveRows.Count == 0)
         {
             _receiveAllToggle.interactable = false;
             _haveReceiveMessage.gameObject.SetActive(false);

@@ -172,15 +172,15 @@ public class PreTutorial : MonoBehaviour
     {
         // Integer division pairs the groups: RG_number 1 or 2 gives RewardLevels_1, and 3 or 4
         // gives RewardLevels_2.
-        int path=(PlayerPrefs.GetInt("RG_number")+1)/2;
+        int rewardGroup=(PlayerPrefs.GetInt("RG_number")+1)/2;
 
         if (PlayerPrefs.GetInt("RewadLevels") == 5)
         {
-            TextAsset txt = Resources.Load("RewardLevels_"+path+"/" + currentLevel) as TextAsset;
+            TextAsset txt = Resources.Load("RewardLevels_"+rewardGroup+"/" + currentLevel) as TextAsset;
 
             if (txt == null)
             {
-                txt = Resources.Load("RewardLevels_"+ path + "/" + currentLevel) as TextAsset;
+                txt = Resources.Load("RewardLevels_"+ rewardGroup + "/" + currentLevel) as TextAsset;
             }
 
             ProcessGameDataFromString(txt.text);
@@ -212,8 +212,7 @@ public class PreTutorial : MonoBehaviour
         {
             if (line.StartsWith("MODE "))
             {
-                string txt = line.Replace("MODE", string.Empty).Trim();
-                modeNumber = System.Int32.Parse(txt);
+                modeNumber = System.Int32.Parse(line.Replace("MODE", string.Empty).Trim());
             }
         }
 
@@ -221,11 +220,11 @@ public class PreTutorial : MonoBehaviour
         if (modeNumber == 1)
         {
             //Each row is divided with 1 space
-            string[] rows = lines[11].Split(new string[] { " " }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] tokens = lines[11].Split(new string[] { " " }, System.StringSplitOptions.RemoveEmptyEntries);
 
             // Mode 1 stays 1 only if the sixth token of the twelfth non-empty line contains "7";
             // otherwise it becomes 4.
-            if (rows[5].Contains("7"))
+            if (tokens[5].Contains("7"))
                 modeNumber = 1;
 
             else
