@@ -116,9 +116,9 @@ public class BoostShop : MonoBehaviour
         smallicon2.sprite = smallicons[(int)_boostType];
         smallicon3.sprite = smallicons[(int)_boostType];
 
-        // Boost value 0 shows only buttons[3], the single five-ball offer, and uses the shorter
+        // FiveBallsBoost shows only buttons[3], the single five-ball offer, and uses the shorter
         // 600x620 panel. The other boosts show the three tier buttons on a 740-high panel.
-        if ((int)_boostType == 0)
+        if (_boostType == BoostType.FiveBallsBoost)
         {
             buttons[0].gameObject.SetActive(false);
             buttons[1].gameObject.SetActive(false);
@@ -154,7 +154,7 @@ public class BoostShop : MonoBehaviour
 
         }
 
-        // These labels come from counts for every boost type, including value 0.
+        // These labels come from counts for every boost type, including FiveBallsBoost.
         counttext.text = "+ " + counts[0] + " =";
 
         counttext2.text = "+ " + counts[1] + " =";
@@ -174,9 +174,9 @@ public class BoostShop : MonoBehaviour
         if (button.name == "BuyBoost")
         {
             count = 3;
-            // The price table is chosen by boost type: prices for value 0, prices2 for
+            // The price table is chosen by boost type: prices for FiveBallsBoost, prices2 for
             // ColorBallBoost, prices3 for FireBallBoost.
-            if ((int)boostType == 0)
+            if (boostType == BoostType.FiveBallsBoost)
                 pricesboost = prices[0];
             else if (boostType == BoostType.ColorBallBoost)
             {
@@ -190,7 +190,7 @@ public class BoostShop : MonoBehaviour
         else if (button.name == "BuyBoost2")
         {
             count = 6;
-            if ((int)boostType == 0)
+            if (boostType == BoostType.FiveBallsBoost)
                 pricesboost = prices[1];
             else if (boostType == BoostType.ColorBallBoost)
             {
@@ -204,7 +204,7 @@ public class BoostShop : MonoBehaviour
         else if (button.name == "BuyBoost3")
         {
             count = 12;
-            if ((int)boostType == 0)
+            if (boostType == BoostType.FiveBallsBoost)
                 pricesboost = prices[2];
             else if (boostType == BoostType.ColorBallBoost)
             {

@@ -19,26 +19,26 @@ public class ChestGift : MonoBehaviour
     private int first;
     private int second;
 
-    public void OpenChestGift(int chest, int reward1, int reward2, int buttons, int icons)
+    public void OpenChestGift(int chest, int firstSlot, int secondSlot, int showButtons, int showIcons)
     {
         this.chest = chest;
-        first = reward1;
-        second = reward2;
+        first = firstSlot;
+        second = secondSlot;
         for (int i = 0; i < this.reward1.Length; i++)
         {
-            this.reward1[i].SetActive(i == reward1);
+            this.reward1[i].SetActive(i == firstSlot);
         }
         for (int i = 0; i < this.reward2.Length; i++)
         {
-            this.reward2[i].SetActive(i == reward2);
+            this.reward2[i].SetActive(i == secondSlot);
         }
         foreach (GameObject button in this.buttons)
         {
-            button.SetActive(buttons == 1);
+            button.SetActive(showButtons == 1);
         }
         foreach (GameObject icon in this.icons)
         {
-            icon.SetActive(icons == 1);
+            icon.SetActive(showIcons == 1);
         }
     }
 

@@ -27,17 +27,17 @@ public class LIFESAddCounter : MonoBehaviour {
 		if (InitScript.DateOfExit == string.Empty || InitScript.DateOfExit == new DateTime().ToString()) {
 			InitScript.DateOfExit = DateTime.Now.ToString ();
 		}
-		DateTime promTime = DateTime.Parse (InitScript.DateOfExit);
+		DateTime exitTime = DateTime.Parse (InitScript.DateOfExit);
 		// Example: with two lives missing the limit is 1800 s. Beyond that all lives are restored,
 		// and returning false keeps the timer from starting.
-		if (DateTime.Now.Subtract (promTime).TotalSeconds > TotalTimeForRestLife * (InitScript.CapOfLife - InitScript.Lifes)) {
+		if (DateTime.Now.Subtract (exitTime).TotalSeconds > TotalTimeForRestLife * (InitScript.CapOfLife - InitScript.Lifes)) {
 			InitScript.Instance.RestoreLifes ();
 			InitScript.RestLifeTimer = 0;
 			return false;
 		} else {
 			// Otherwise the whole time away is applied as one tick. Example: 1000 s with a fresh
 			// timer gives 900 − 1000 = −100, which adds a life at once.
-			TimeCount (float.Parse (DateTime.Now.Subtract (promTime).TotalSeconds.ToString ()));
+			TimeCount (float.Parse (DateTime.Now.Subtract (exitTime).TotalSeconds.ToString ()));
 		}
 		return true;
 	}

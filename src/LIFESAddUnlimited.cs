@@ -21,8 +21,8 @@ public class LIFESAddUnlimited : MonoBehaviour {
 		if (InitScript.DateOfExit3 == string.Empty || InitScript.DateOfExit3 == new DateTime().ToString()) {
 			InitScript.DateOfExit3 = DateTime.Now.ToString ();
 		}
-		DateTime promTime = DateTime.Parse (InitScript.DateOfExit3);
-		TimeCount ((float)DateTime.Now.Subtract (promTime).TotalSeconds);
+		DateTime exitTime = DateTime.Parse (InitScript.DateOfExit3);
+		TimeCount ((float)DateTime.Now.Subtract (exitTime).TotalSeconds);
 		return InitScript.Instance.LifesUnlimited == 1;
 	}
 	void TimeCount(float tick){

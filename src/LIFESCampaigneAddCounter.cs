@@ -11,7 +11,7 @@ using Lean;
 public class LIFESCampaigneAddCounter : MonoBehaviour {
 
 	Text text;
-	float TotalTimeForRestLife = 6 * 3600;
+	float saleDuration = 6 * 3600;
 	static float TimeLeft; // In seconds
 
 	bool startTimer;
@@ -27,14 +27,14 @@ public class LIFESCampaigneAddCounter : MonoBehaviour {
 		if (InitScript.DateOfExit2 == string.Empty || InitScript.DateOfExit2 == new DateTime().ToString()) {
 			InitScript.DateOfExit2 = DateTime.Now.ToString ();
 		}
-		DateTime promTime = DateTime.Parse (InitScript.DateOfExit2);
+		DateTime exitTime = DateTime.Parse (InitScript.DateOfExit2);
 		// After more than 21600 s away the timer is 0. The display then reads 00:00:00, which ends
 		// the sale in Update.
-		if (DateTime.Now.Subtract (promTime).TotalSeconds > TotalTimeForRestLife) {
+		if (DateTime.Now.Subtract (exitTime).TotalSeconds > saleDuration) {
 			InitScript.RestLifeTimer2 = 0;
 			return false;
 		} else {
-			TimeCount (float.Parse (DateTime.Now.Subtract (promTime).TotalSeconds.ToString ()));
+			TimeCount (float.Parse (DateTime.Now.Subtract (exitTime).TotalSeconds.ToString ()));
 		}
 		return true;
 	}
@@ -55,7 +55,7 @@ public class LIFESCampaigneAddCounter : MonoBehaviour {
 		}
 	}
 	public void ResetTimer(){
-		InitScript.RestLifeTimer2 = TotalTimeForRestLife;
+		InitScript.RestLifeTimer2 = saleDuration;
 	}
 	void Update () {
 		if (!startTimer && DateTime.Now.Subtract (DateTime.Now).Days == 0) {
@@ -70,12 +70,12 @@ public class LIFESCampaigneAddCounter : MonoBehaviour {
 		
 		if (gameObject.activeSelf) {
 			if (PlayerPrefs.GetInt ("SuperSaleCampaigne") == 5) {
-				// Example: 3725 s gives HourCount 62, hours 1, minutes 2 and seconds 5, so the
+				// Example: 3725 s gives totalMinutes 62, hours 1, minutes 2 and seconds 5, so the
 				// text reads "01:02:05".
-				int HourCount = Mathf.FloorToInt (InitScript.RestLifeTimer2 / 60);
-				int hours = Mathf.FloorToInt (HourCount / 60f);
-				int seconds = Mathf.FloorToInt (InitScript.RestLifeTimer2 - HourCount * 60);
-				int minutes = Mathf.FloorToInt (HourCount - hours * 60);
+				int totalMinutes = Mathf.FloorToInt (InitScript.RestLifeTimer2 / 60);
+				int hours = Mathf.FloorToInt (totalMinutes / 60f);
+				int seconds = Mathf.FloorToInt (InitScript.RestLifeTimer2 - totalMinutes * 60);
+				int minutes = Mathf.FloorToInt (totalMinutes - hours * 60);
 				text.enabled = true;
 				text.text = string.Format ("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
 			}

@@ -58,10 +58,10 @@ public class RewardedBoost : MonoBehaviour {
     {
         // Int Range excludes the max, so the pick lies between firstballnumber and the last index
         // scanned.
-        int bomb = UnityEngine.Random.Range(firstballnumber, counter);
+        int pickIndex = UnityEngine.Random.Range(firstballnumber, counter);
         // Once every ball in range has been drawn and refused, there is nowhere to place the bomb.
-        tried.Add(bomb);
-        GameObject randomchild = transform.GetChild(bomb).gameObject;
+        tried.Add(pickIndex);
+        GameObject randomchild = transform.GetChild(pickIndex).gameObject;
 
        
 
@@ -158,13 +158,13 @@ public class RewardedBoost : MonoBehaviour {
 
         var startTime = Time.time;
         var startPos = BombBoostTuto.transform.position;
-        float distCovered = 0;
+        float elapsed = 0;
         // Runs until 0.6 seconds pass; the curves end at 0.5, so the last frames hold at the
         // target.
-        while (distCovered < 0.6f)
+        while (elapsed < 0.6f)
         {
-            distCovered = Time.time - startTime;
-            BombBoostTuto.transform.position = new Vector3(curveX.Evaluate(distCovered), curveY.Evaluate(distCovered), 0);
+            elapsed = Time.time - startTime;
+            BombBoostTuto.transform.position = new Vector3(curveX.Evaluate(elapsed), curveY.Evaluate(elapsed), 0);
             yield return new WaitForEndOfFrame();
         }
         SoundBase.Instance.GetComponent<AudioSource>().PlayOneShot(SoundBase.Instance.click);

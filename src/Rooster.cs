@@ -100,8 +100,7 @@ public class Rooster : MonoBehaviour
                 // tutorial.
                 if (!GameObject.Find("Canvas").transform.Find("OutOfMoves").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("GemsShop").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("MenuComplete").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("MenuGameOver").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("MenuPreGameOver").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("Tutorial").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("PreTutorial").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("MenuSettings").gameObject.activeSelf && !GameObject.Find("Canvas").transform.Find("Quit").gameObject.activeSelf && GamePlay.Instance.GameStatus != GameState.Pause && GamePlay.Instance.GameStatus != GameState.GameTutorial)
                 {
-                    Vector3 rooster = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    this.worldPos = rooster;
+                    this.worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                     // Ignores presses in the bands y -6.6 to -5.8 and -4.5 to -3.1, and presses at
                     // or above 5.68.
                     if ((this.worldPos.y > -5.8f || this.worldPos.y < -6.6f) && (this.worldPos.y > -3.1f || this.worldPos.y < -4.5f) && this.worldPos.y < 5.68f && !mainscript.StopControl && !DrawLine._instance.draw)

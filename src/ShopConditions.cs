@@ -133,9 +133,9 @@ public class ShopConditions : MonoBehaviour
 				go.SetActive (false);			
 		}
 
-		foreach (GameObject go1 in Banners) 
+		foreach (GameObject banner in Banners) 
 		{			
-				go1.SetActive (false);			
+				banner.SetActive (false);			
 		}
 	}
 
@@ -145,7 +145,7 @@ public class ShopConditions : MonoBehaviour
 			AMR.AMRSDK.showRewardedVideo();
 
 			GameObject.Find ("Canvas").transform.Find ("GemsShop").transform.Find ("Image").transform.Find ("RewardedAds").gameObject.SetActive (false);
-			// Stores the reward amount to be paid out later; the button is hidden so the video
+			// Stores reward id 2, paid out after the video; the button is hidden so the video
 			// cannot be played twice.
 			PlayerPrefs.SetInt ("RewardedVideoAwards", 2);
 		}

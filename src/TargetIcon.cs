@@ -46,43 +46,43 @@ public class TargetIcon : MonoBehaviour
     public void LoadDataFromLocal(int currentLevel)
     {
         // Integer division pairs RG_number values: 1 and 2 give folder 1, 3 and 4 give folder 2.
-        int num = (PlayerPrefs.GetInt("RG_number") + 1) / 2;
+        int rewardGroup = (PlayerPrefs.GetInt("RG_number") + 1) / 2;
         if (PlayerPrefs.GetInt("RewadLevels") == 5)
         {
-            TextAsset textAsset = Resources.Load("RewardLevels_" + num + "/" + currentLevel) as TextAsset;
+            TextAsset textAsset = Resources.Load("RewardLevels_" + rewardGroup + "/" + currentLevel) as TextAsset;
             if (textAsset == null)
             {
-                textAsset = (Resources.Load("RewardLevels_" + num + "/" + currentLevel) as TextAsset);
+                textAsset = (Resources.Load("RewardLevels_" + rewardGroup + "/" + currentLevel) as TextAsset);
             }
             this.ProcessGameDataFromString(textAsset.text);
         }
         else
         {
-            TextAsset textAsset2 = Resources.Load("Levels/" + currentLevel.ToString()) as TextAsset;
-            if (textAsset2 == null)
+            TextAsset levelAsset = Resources.Load("Levels/" + currentLevel.ToString()) as TextAsset;
+            if (levelAsset == null)
             {
-                textAsset2 = (Resources.Load("Levels/" + currentLevel.ToString()) as TextAsset);
+                levelAsset = (Resources.Load("Levels/" + currentLevel.ToString()) as TextAsset);
             }
-            this.ProcessGameDataFromString(textAsset2.text);
+            this.ProcessGameDataFromString(levelAsset.text);
         }
     }
 
     private void ProcessGameDataFromString(string mapText)
     {
         // Empty lines are dropped, so index 11 is the twelfth non-empty line.
-        string[] array = mapText.Split(new string[]
+        string[] lines = mapText.Split(new string[]
         {
             "\n"
         }, StringSplitOptions.RemoveEmptyEntries);
         if (LevelData.mode == ModeGame.Rounded)
         {
-            string[] array2 = array[11].Split(new string[]
+            string[] tokens = lines[11].Split(new string[]
             {
                 " "
             }, StringSplitOptions.RemoveEmptyEntries);
             // If the sixth field of that line contains "7", the Rounded icon is kept; otherwise
             // targets[4] is shown.
-            if (array2[5].Contains("7"))
+            if (tokens[5].Contains("7"))
             {
                 base.GetComponent<Image>().sprite = this.targets[(int)LevelData.mode];
             }
