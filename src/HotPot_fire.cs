@@ -12,10 +12,10 @@ public class HotPot_fire : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        StartCoroutine(PerfectAction());
+        StartCoroutine(HideAfterOneSecond());
     }
 
-    IEnumerator PerfectAction()
+    IEnumerator HideAfterOneSecond()
     {
 
         yield return new WaitForSeconds(1f);

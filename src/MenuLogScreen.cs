@@ -10,7 +10,7 @@ public class MenuLogScreen : MonoBehaviour
     void Start()
     {
 
-        // Each menu start clears these preference flags before anything reads them.
+        // Each menu start resets these preference flags before anything reads them.
         PlayerPrefs.SetInt("MenuPlayOpen", 0);
         AppLaunch = 1;
         Instantiate(Resources.Load("Prefabs/AvatarManager"), gameObject.transform.position, Quaternion.identity);

@@ -20,25 +20,23 @@ public class MissionManager
         this.missionScores.Clear();
         for (int i = 0; i < missions.Count; i++)
         {
-            Mission mission = new Mission(0, missions[i].type);
-            this.missionScores.Add(mission);
+            this.missionScores.Add(new Mission(0, missions[i].type));
         }
     }
 
     public void AddScore(int amount, MissionType missionType)
     {
         // Scores for a type without an entry are dropped.
-        Mission mission = this.missionScores.Find((Mission obj) => obj.type == missionType);
+        Mission mission = this.missionScores.Find((Mission entry) => entry.type == missionType);
         if (mission != null)
         {
-            Mission missionInstance = mission;
-            missionInstance.amount += amount;
+            mission.amount += amount;
         }
     }
 
     public Mission GetMission(MissionType missionType)
     {
-        return this.missionScores.Find((Mission obj) => obj.type == missionType);
+        return this.missionScores.Find((Mission entry) => entry.type == missionType);
     }
 
     public bool IsWin()

@@ -1,26 +1,26 @@
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
-/// Fills the mask over four seconds of frames, then deactivates this object; closeSecond persists,
+/// Fills the mask over four seconds of frames, then deactivates this object; elapsedSeconds persists,
 /// so re-enabling closes it next frame.
 /// </summary>
 public class OpenCloseTimed : MonoBehaviour
 
 {
-    private float closeSecond;
-    private float maskOpacity;
+    private float elapsedSeconds;
+    private float maskFill;
     public GameObject timerMask; 
 
     void Update()
     {
-        if (closeSecond < 4)
+        if (elapsedSeconds < 4)
         {
-            closeSecond += Time.deltaTime;
-            maskOpacity = closeSecond / 4f;
+            elapsedSeconds += Time.deltaTime;
+            maskFill = elapsedSeconds / 4f;
 
             if (timerMask.GetComponent<Image>().fillAmount < 1)
             {
-                timerMask.GetComponent<Image>().fillAmount = maskOpacity;
+                timerMask.GetComponent<Image>().fillAmount = maskFill;
             }
         }
         else {

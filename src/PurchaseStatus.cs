@@ -27,7 +27,8 @@ public class PurchaseStatus : MonoBehaviour
 		}
 
 
-		// Only 1 and 2 show the continue button; any other number leaves everything hidden.
+		// 0, 1 and 2 show their text, and 1 and 2 also the continue button; any other number leaves
+		// everything hidden.
 		switch (StatusNumber)
 		{
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.Purchasing;
 
 /// <summary>
-/// Shows the special offer's price and a struck-out price as if it were 70% off the full price.
+/// Shows the special offer's price and a struck-out price as if it were 70% of the full price.
 /// </summary>
 public class SpecialPrice : MonoBehaviour 
 {

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class firesound : MonoBehaviour {
 
-	AudioSource audio;
+	AudioSource musicSource;
 
 
 	public GameObject fire;
@@ -14,10 +14,10 @@ public class firesound : MonoBehaviour {
 
 	void Update(){
 		//ses düzeyini 0 yapacağız
-		if (audio != null && audio.volume != 0) {
-			audio.volume = 0;
+		if (musicSource != null && musicSource.volume != 0) {
+			musicSource.volume = 0;
 		}
-		//ses paneli açıldığında ateşi kapat
+		//MenuComplete ya da Loading açıkken ateşi kapat
 		if (GameObject.Find ("Canvas").transform.Find("MenuComplete").gameObject.activeSelf
 		    || GameObject.Find ("Canvas").transform.Find("Loading").gameObject.activeSelf) {
 			fire.gameObject.SetActive (false);
@@ -36,10 +36,10 @@ public class firesound : MonoBehaviour {
 	/// Reads the AudioSource here, so Update touches it only after the component has been enabled.
 	/// </summary>
 	void OnEnable () {
-		audio = Music.GetComponent<AudioSource>();
-		//ses kapalıysa sesi kapat
+		musicSource = Music.GetComponent<AudioSource>();
+		//müzik açıksa sesi kapat
 		if(PlayerPrefs.GetInt ("Music") == 1){
-			audio.volume = 0;
+			musicSource.volume = 0;
 		}
 	}
 
@@ -47,7 +47,7 @@ public class firesound : MonoBehaviour {
 	void OnDisable () {
 		// Restores full volume on disable only when the Music pref is 1.
 		if (PlayerPrefs.GetInt ("Music") == 1) {
-			audio.volume = 1;
+			musicSource.volume = 1;
 		}
 	}
 }

@@ -10,8 +10,7 @@ public class hero : MonoBehaviour
        
         // The int overload excludes the maximum, giving indices 0–8. cats needs at least nine
         // entries, and any later ones are never picked.
-        int rndCat = Random.Range(0, 9);
-        cats[rndCat].gameObject.SetActive(true);
+        cats[Random.Range(0, 9)].gameObject.SetActive(true);
     }
 
 }
